@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityStandardAssets.ImageEffects;
 
 public class ciel_skript : MonoBehaviour
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.SceneManagement;
 
-using UnityEngine.Networking;
 using UnityEngine.UI;
 using UnityEngine.Purchasing;
 using System;

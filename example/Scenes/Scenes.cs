@@ -1,0 +1,17 @@
+// The scenes of the game, built in code: only the objects that the scripts look up, with the
+// components, tags and inspector values they expect, and blank placeholders for art and sound.
+using UnityEngine;
+
+namespace Example
+{
+	public static partial class Scenes
+	{
+		public static void RegisterAll()
+		{
+			Engine.RegisterScene("_menu", Menu);
+			Engine.RegisterScene("_scene_medzi", Medzi);
+			Engine.RegisterScene("level001", Level001);
+			Engine.RegisterScene("editor", Editor);
+		}
+	}
+}
