@@ -72,7 +72,7 @@ namespace Example
 					case "collide": Contacts.Collide(Need(a[1]), Need(a[2]), a[3] == "enter"); break;
 					case "set": Set(Need(a[1]), a[2], a[3], a[4]); break;
 					case "show": Console.WriteLine(Show(Need(a[1]))); break;
-					case "prefs": foreach (var kv in PlayerPrefs.All()) Console.WriteLine(kv.Key + " = " + Convert.ToString(kv.Value, inv)); break;
+					case "prefs": foreach (var kv in PlayerPrefs.All()) Console.WriteLine(kv.Key + " = " + System.Convert.ToString(kv.Value, inv)); break;
 					case "scene": Console.WriteLine(SceneManager.GetActiveScene().name); break;
 					default: Console.WriteLine("unknown command: " + a[0]); break;
 				}

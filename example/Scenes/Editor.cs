@@ -34,6 +34,7 @@ namespace Example
 
 			// ---- cameras
 			var cam = Kit.Obj("Main Camera", typeof(Camera)).Tag("MainCamera").At(0, 0, -10);
+			cam.GetComponent<Camera>().orthographic = true;
 			cam.GetComponent<Camera>().orthographicSize = 8;        // drag_camera_skript zooms it between 2 and 15
 			var drag = cam.AddComponent<drag_camera_skript>();
 			Kit.Obj("menu").At(1000, 0);
@@ -41,7 +42,7 @@ namespace Example
 			Kit.Obj("menu/menu_camera").At(0, 0, -10);
 
 			// ---- the editable objects
-			var editacia = Kit.Obj("editacia", typeof(save_load));
+			Kit.Obj("editacia", typeof(save_load));
 			vlastnosti_obj Editable(string name, int id, float x, float y, float w, float h)
 			{
 				var g = Kit.Obj("editacia/" + name, typeof(mys_detektor)).At(x, y);

@@ -140,7 +140,7 @@ namespace Example
 			LvPic("delo/stojan", 1.5f, 0.8f).At(0, -0.35f);
 			LvPic("delo/stojan/hlaven", 1.6f, 0.5f).At(-0.4f, 0.6f).AddComponent<Animation>().clip = new AnimationClip { name = "hlaven_vystrel", length = 0.4f };
 			LvBurst("delo/vybuch01").At(-1.3f, 0.25f).Off();
-			var gula = LvBlock("delo/delova_gula", 1, 1, 0.5f, 0.5f, mass: 5).At(-1.3f, 0.25f);
+			var gula = LvRound("delo/delova_gula", -1.3f, 0.25f, 0.25f, 5);   // the template: delo hides it, copies fly left
 			gula.AddComponent<nastav_rychlost>().rychlost = new Vector2(-12, 0);
 			gula.AddComponent<dobrak_skript>().odpadavacia_rychlost = 3;
 
@@ -291,8 +291,8 @@ namespace Example
 			LvBlock("zoom01/zoom_trigger", 0, 3, 4, 6, trigger: true).AddComponent<zoomovac_skript>();
 			Kit.Obj("zoom01/zoom_bod").At(6, 4);
 			var zo = LvBlock("zoom_offset", 180, 3, 4, 6, trigger: true).AddComponent<zoomovac_offsetu_skript>();
-			zo.new_zoom = 6;
-			zo.new_offset = new Vector3(0, 0.2f, 0);
+			zo.new_zoom = 5;   // the size the Canvas under the camera is scaled for
+			zo.new_offset = new Vector3(0, 0.3f, 0);
 
 			// flood: rises once the hero is 10 above it, up to vrchna_poloha
 			var zap = LvBlock("voda_zaplava", 190, -6, 14, 6, trigger: true, mass: 100);

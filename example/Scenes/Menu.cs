@@ -23,7 +23,7 @@ namespace Example
 			a2d.rychlost_svengu = 1;
 			cam.AddComponent<set_cursor>().kurzor_ruka = new Texture2D(32, 32) { name = "kurzor_ruka" };   // blank hand cursor
 
-			Kit.Obj("kancel02_target").At(0, 0);
+			Kit.Obj("kancel02_target").At(0, -0.5f);   // by the hero, who stands below the buttons (hero_menu zooms in on him)
 			Kit.Obj("border_left").At(-15, 0);
 			Kit.Obj("border_right").At(15, 0);
 
@@ -66,7 +66,6 @@ namespace Example
 			MenuButton("Canvas/options_menu/close_btn");                              // options_menu_odid on the camera
 			MenuButton("Canvas/options_menu/facebook_btn").AddComponent<facebook_script>();
 			MenuButton("Canvas/options_menu/web_btn").AddComponent<goto_link>().link = "http://studio.example";
-			MenuButton("Canvas/options_menu/more_games_btn").AddComponent<more_games>();
 			MenuButton("Canvas/options_menu/exit_btn");                               // exituj on the camera
 
 			// how to play: one help picture per control type
@@ -85,9 +84,9 @@ namespace Example
 			MenuButton("Canvas/levelky/back_btn").At(-800, -420);                   // back_btn_click
 			MenuButton("Canvas/levelky/hero_btn").At(800, -420);                    // hero_btn_click
 			Kit.UI("Canvas/levelky/hero_btn/sipka01", typeof(Image));               // new hero unlocked
-			MenuButton("Canvas/levelky/restore_btn").At(800, -420);                 // restore_menu_prid on Canvas_restore
+			MenuButton("Canvas/levelky/restore_btn").At(800, -420);                 // restore_menu_prid on restore_menu_skript
 			Kit.AddUI<TextMeshProUGUI>("Canvas/levelky/restore_btn/text").text = "RESTORE";
-			MenuButton("Canvas/levelky/premium_btn2").At(0, -420);                  // premium_menu_prid on Canvas_restore
+			MenuButton("Canvas/levelky/premium_btn2").At(0, -420);                  // premium_menu_prid on restore_menu_skript
 			MenuButton("Canvas/levelky/new_levels").At(400, -420);                  // new_levels_click
 			var prev = MenuButton("Canvas/levelky/prev_btn").At(-860, 0);
 			var next = MenuButton("Canvas/levelky/next_btn").At(860, 0);
@@ -116,7 +115,9 @@ namespace Example
 			MenuButton("Canvas/hero_menu/left_btn").At(-600, 0);                    // prev_hero
 			MenuButton("Canvas/hero_menu/right_btn").At(600, 0);                    // next_hero
 			MenuButton("Canvas/hero_menu/choose_btn").At(0, -420);                  // back_btn_hero_click
-			Kit.AddUI<TextMeshProUGUI>("Canvas/hero_menu/you_need").gameObject.At(0, -420);
+			var youNeed = Kit.AddUI<TextMeshProUGUI>("Canvas/hero_menu/you_need");  // instead of choose_btn while the hero is locked
+			youNeed.text = "YOU NEED MORE <sprite=7>";
+			youNeed.gameObject.At(0, -420);
 			Kit.AddUI<TextMeshProUGUI>("Canvas/hero_menu/total_stars2").gameObject.At(0, 420);
 			MenuButton("Canvas/hero_menu/back_btn").At(-800, -420);                 // back_btn_hero_click
 
@@ -127,7 +128,7 @@ namespace Example
 			MenuButton("Canvas/cheat_menu/close_btn");                              // cheat_menu_odid
 
 			Common();
-			Hero(0, -1.5f);
+			Hero(0, 0);
 		}
 
 		/// <summary>A UI button as the menu has them: an Image and a Button (its On Click is what `send` does).</summary>

@@ -162,7 +162,8 @@ namespace UnityEngine
 			{
 				string scene = pendingScene;
 				pendingScene = null;
-				BuildScene(scene);
+				if (HasScene(scene)) BuildScene(scene);
+				else Debug.LogError("Scene '" + scene + "' couldn't be loaded because it has not been added to the build settings");
 			}
 		}
 
