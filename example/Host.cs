@@ -134,6 +134,7 @@ namespace Example
 			if (t == typeof(float)) return F(s);
 			if (t == typeof(bool)) return bool.Parse(s);
 			if (t == typeof(Vector3)) { var p = s.Split(','); return new Vector3(F(p[0]), F(p[1]), p.Length > 2 ? F(p[2]) : 0); }
+			if (t == typeof(Color)) { var p = s.Split(','); return new Color(F(p[0]), F(p[1]), F(p[2]), p.Length > 3 ? F(p[3]) : 1); }
 			if (t.IsEnum) return Enum.Parse(t, s, true);
 			if (t == typeof(GameObject)) return Need(s);
 			if (typeof(Component).IsAssignableFrom(t)) return Need(s).GetComponent(t);
@@ -151,7 +152,7 @@ namespace Example
 			p.SetValue(c, Convert(value, p.PropertyType));
 		}
 
-		static readonly string[] shown = { "text", "fillAmount", "sprite", "color", "isOn", "value", "isPlaying", "velocity" };
+		static readonly string[] shown = { "text", "fillAmount", "sprite", "color", "isOn", "value", "isPlaying", "velocity", "orthographicSize" };
 
 		/// <summary>The object's active state, position and what its components show.</summary>
 		public static string Show(GameObject g)

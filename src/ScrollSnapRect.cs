@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// On Canvas/levelky/levs. The pages are the children of lev_btns, four levels each, page 0 first.
@@ -11,6 +12,15 @@ public class ScrollSnapRect : MonoBehaviour {
 	public GameObject nextButton; // sipka na dalsiu stranu
 
 	private int strana;
+
+	// sipky listuju o stranu
+	void Start() {
+		prevButton.GetComponent<Button>().onClick.AddListener(PreviousScreen);
+		nextButton.GetComponent<Button>().onClick.AddListener(NextScreen);
+	}
+
+	public void PreviousScreen() { SetPage(strana - 1); nastav_sipky(); }
+	public void NextScreen() { SetPage(strana + 1); nastav_sipky(); }
 
 	public void SetPage(int nova_strana) {
 		Transform lev_btns = transform.Find("lev_btns");

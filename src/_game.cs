@@ -28,6 +28,7 @@ public class _game : MonoBehaviour
     void Start()
     {
         _menu.ukaz_hned_levelky = true;
+        if (!FB.IsInitialized) FB.Init();
 
         well_done_vybehlo = false;
         failed_vybehlo = false;
@@ -278,7 +279,7 @@ public class _game : MonoBehaviour
 
     void animuj_zivoty_failed()
     {
-        LeanTween.scale(zivoty_txt.gameObject, Vector3.one * 1, 0.2f).setDelay(1).setLoopPingPong(1).setOnComplete(() =>
+        LeanTween.scale(zivoty_txt.gameObject, Vector3.one * 0, 0.2f).setDelay(1).setLoopPingPong(1).setOnComplete(() =>
         {
             zivoty_txt.text = "<sprite=3>" + _menu.zivoty;
             zivoty_txt.transform.Find("particles_zivoty_failed").GetComponent<ParticleSystem>().Play();
@@ -344,7 +345,7 @@ public class _game : MonoBehaviour
     {
         bool vrat = true;
         int scena2 = int.Parse(SceneManager.GetActiveScene().name.Substring(5, 3));
-        if (scena2 % 2 != 0)
+        if (scena2 % 2 == 0)
         {
             vrat = true;
         }

@@ -556,7 +556,7 @@ public class _menu : MonoBehaviour {
 	public static void nastav_hviezdy_hero() {
 		Transform ch_btn = GameObject.Find("Canvas/hero_menu").transform.Find("choose_btn");
 		Transform you_need = GameObject.Find("Canvas/hero_menu").transform.Find("you_need");
-		Transform sipka1 = GameObject.Find("Canvas/levelky/hero_btn").transform.Find("sipka01");
+		Transform sipka1 = GameObject.Find("Canvas/levelky").transform.Find("hero_btn/sipka01");
 
 		if (typ == 1 || PlayerPrefs.HasKey("no_ads")) {
 			//pokial je prvy alebo pokial je premium, tak sa da zvolit

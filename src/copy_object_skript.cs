@@ -81,16 +81,15 @@ public class copy_object_skript : MonoBehaviour
                 copy.GetComponent<vlastnosti_obj>().vars.id = drag_camera_skript.id;
 
                 // A copied group_skript still lists the original objects, so it is cleared and
-                // removed, and the group number is reset to zero.
+                // takes the new group number; nastav_objekty_v_prave_skopirovanej_group fills it.
                 if (copy.GetComponent<group_skript>() != null)
                 {
-                    //ak je trieda získaná pridaným componentom, musí byt zmazaná, pretoze si nesie referenciu na stare objekty
+                    //trieda ziskana pridanym componentom si nesie referenciu na stare objekty, preto ju vycistim
                     copy.GetComponent<group_skript>().objekty.Clear();
                     copy.GetComponent<group_skript>().poradove_cislo =
-                        0; //cislo nastavim na nulu pretoze este nebola group zistena
+                        drag_camera_skript.poradove_cislo_group; //nova group, zoznam sa nastavi po skopirovani
                     copy.GetComponent<vlastnosti_obj>().vars.group_number =
-                        0; //cislo nastavim na nulu pretoze este nebola group zistena
-                    Destroy(copy.GetComponent<group_skript>());
+                        drag_camera_skript.poradove_cislo_group;
                 }
             }
 
@@ -156,7 +155,6 @@ public class copy_object_skript : MonoBehaviour
         // Must run after the copies are under obdlznik2, since it searches there for group
         // members.
         nastav_objekty_v_prave_skopirovanej_group();
-        Camera.main.GetComponent<drag_camera_skript>().zakaz_drag = false;
     }
 
 

@@ -45,9 +45,10 @@ public class detektor_vozik_dotyk : MonoBehaviour {
 			if (Input.GetAxis("Horizontal") == 0) {
 				float rozdiel = transform.position.x - torso.position.x;
 				torso.AddForce(new Vector3(rozdiel * 140, 0, 0));
-				// Both feet use the back foot's offset, so they are pushed together as one.
+				// Each foot is pulled by its own offset, as on the lift.
 				rozdiel = transform.position.x - back_foot_r.position.x;
 				back_foot_r.AddForce(new Vector3(rozdiel * 80, 0, 0));
+				rozdiel = transform.position.x - front_foot_r.position.x;
 				front_foot_r.AddForce(new Vector3(rozdiel * 80, 0, 0));
 				}// if
 				

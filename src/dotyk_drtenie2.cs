@@ -14,8 +14,8 @@ public class dotyk_drtenie2 : MonoBehaviour {
 	bool doslo_k_drteniu;
 	public int pocet_drtiacich_cyklov;
 	/// <summary>
-	/// The capsule centre is in local space and is taken once in Start, then tested against
-	/// world-space bounds.
+	/// The capsule centre is in local space and is taken once in Start; each check turns it into
+	/// world space before testing it against world-space bounds.
 	/// </summary>
 	Vector3 detektor_drtenia1;
 	
@@ -63,7 +63,7 @@ public class dotyk_drtenie2 : MonoBehaviour {
 			}
 		foreach (Collider obj in objekty) {
 			if (obj != null) {
-				if (obj.bounds.Contains(detektor_drtenia1)) {
+				if (obj.bounds.Contains(transform.TransformPoint(detektor_drtenia1))) {
 					doslo_k_drteniu = true;	
 					}// if
 				}// if

@@ -58,9 +58,7 @@ public class dotyk_koncatina : MonoBehaviour {
 		if (collision.collider.tag == "piest") {
 			pocet_dotykov_piest -= 1;
 			}// tag piest
-		// Floor is tested via collision.gameObject on exit but via the collider's object on entry;
-		// with a compound collider the two can differ.
-		if (collision.gameObject.tag == "poda") {
+		if (collision.collider.gameObject.tag == "poda") {
 			pocet_dotykov -= 1;
 			}// if
 		if (collision.collider.gameObject.GetComponent<drtic_skript>() != null) {

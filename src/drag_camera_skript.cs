@@ -253,12 +253,11 @@ public class drag_camera_skript : MonoBehaviour
         }
     }
     /// <summary>
-    /// Pinch zoom runs only while exactly two touches are down. Once it has run, it sets
-    /// zakaz_drag, which also returns this method early until drag clears the flag.
+    /// Pinch zoom runs only while exactly two touches are down. It sets zakaz_drag, so a leftover
+    /// finger does not pan until drag clears the flag.
     /// </summary>
     void zoom_pitch()
     {
-        if (zakaz_drag == true) { return; }
         if (Input.touchCount == 2)
         {
             zakaz_drag = true;

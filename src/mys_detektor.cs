@@ -11,4 +11,9 @@ public class mys_detektor : MonoBehaviour {
 			Camera.main.GetComponent<drag_camera_skript>().oznac_objekt(gameObject);
 		}
 	}
+
+	// drag() pri stlaceni odpratal obdlznik; po pusteni ho zapnem, aby oznaceny objekt oramoval
+	void OnMouseUp() {
+		Camera.main.GetComponent<drag_camera_skript>().obdlznik.gameObject.SetActive(true);
+	}
 }

@@ -73,15 +73,15 @@ public class napatie_skript : MonoBehaviour {
             }
         }
 
-        // Torn limbs stop checking, and the first two seconds of play are ignored so the settling
-        // ragdoll does not tear itself.
-        if (odtrhnuta || Time.time < 2)
+        // Torn limbs stop checking, and the first two seconds of the level are ignored so the
+        // settling ragdoll does not tear itself.
+        if (odtrhnuta || Time.timeSinceLevelLoad < 2)
             return;
 
-        // Touching an object scales the limits down: with strength 2 the head limit 0.2 becomes
+        // Touching a piston scales the limits down: with strength 2 the head limit 0.2 becomes
         // 0.1.
         float sila_napatia = 1;
-        if (GetComponent<dotyk_koncatina>().dotyk) {
+        if (GetComponent<dotyk_koncatina>().dotyk_piest) {
             sila_napatia = GetComponent<dotyk_koncatina>().sila_objektu;
         }
 
@@ -126,9 +126,8 @@ public class napatie_skript : MonoBehaviour {
 
         if (this.gameObject == front_arm_upper || this.gameObject == back_arm_upper) {
 
-            // Either upper arm tears only after the front lower arm is already off, since the
-            // check always reads front_arm_lower.
-            if (napatie_mod > max_arm_upper / sila_napatia && front_arm_lower.GetComponent<napatie_skript>().mimo_tela && dotyk_vrch_piest() || urvi) {
+            // An upper arm tears only after its own lower arm is already off.
+            if (napatie_mod > max_arm_upper / sila_napatia && (this.gameObject == front_arm_upper ? front_arm_lower : back_arm_lower).GetComponent<napatie_skript>().mimo_tela && dotyk_vrch_piest() || urvi) {
                 odtrhnuta = true;
                 transform.Find("krv_torso").gameObject.SetActive(true);
                 znic_joint();
@@ -180,9 +179,9 @@ public class napatie_skript : MonoBehaviour {
 
         if (this.gameObject == front_leg_upper || this.gameObject == back_leg_upper) {
 
-            // Either upper leg requires the front lower leg to be off first; legs use the lower
-            // piston check, arms the upper one.
-            if (napatie_mod > max_leg_upper / sila_napatia && front_leg_lower.GetComponent<napatie_skript>().mimo_tela && dotyk_spodok_piest() || urvi) {
+            // An upper leg requires its own lower leg to be off first; legs use the lower piston
+            // check, arms the upper one.
+            if (napatie_mod > max_leg_upper / sila_napatia && (this.gameObject == front_leg_upper ? front_leg_lower : back_leg_lower).GetComponent<napatie_skript>().mimo_tela && dotyk_spodok_piest() || urvi) {
                 // Only a limb still on the body knocks the character down; parts already off do
                 // not.
                 if (!mimo_tela)
@@ -267,10 +266,10 @@ public class napatie_skript : MonoBehaviour {
                     i.GetComponent<crevo_skript>().mimo_tela = true;
                 }
 
-                if (this.gameObject == front_arm_upper && i.GetComponent<crevo_skript>().pripojene_body == front_arm_lower) {
+                if (this.gameObject == front_arm_upper && i.GetComponent<crevo_skript>().pripojene_body == front_arm_lower.GetComponent<Rigidbody>()) {
                     i.GetComponent<crevo_skript>().mimo_tela = true;
                 }
-                if(this.gameObject == front_leg_upper && i.GetComponent<crevo_skript>().pripojene_body == front_leg_lower) {
+                if(this.gameObject == front_leg_upper && i.GetComponent<crevo_skript>().pripojene_body == front_leg_lower.GetComponent<Rigidbody>()) {
                     i.GetComponent<crevo_skript>().mimo_tela = true;
                 }
 

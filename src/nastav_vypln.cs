@@ -8,7 +8,7 @@ public class nastav_vypln : MonoBehaviour {
     BoxCollider coll;
     SpriteRenderer sp;
 
-    void Start2() {
+    void Start() {
         vypln = transform.Find("vypln");
         coll = GetComponent<BoxCollider>();
         sp = GetComponent<SpriteRenderer>();
@@ -23,7 +23,7 @@ public class nastav_vypln : MonoBehaviour {
     /// </summary>
     void nastav() {
         if (vypln == null) {
-            Start2();
+            Start();
         }
         vypln.localPosition = Vector3.zero;
         vypln.GetComponent<SpriteRenderer>().size = sp.size;

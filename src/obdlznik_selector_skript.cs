@@ -162,7 +162,7 @@ public class obdlznik_selector_skript : MonoBehaviour {
             ikona_move.parent = obdlznik2;
             Vector3 posun = new Vector3(obdlznik2.position.x, obdlznik2.position.y, 0);
             float krok_posun = 2f;
-            if (transformator.childCount>1) {
+            if (iba_jeden == false) {
             // Snaps the handle to a 2-unit grid, e.g. x 3.1 becomes round(1.55) * 2 = 4.
             posun = new Vector3(Mathf.Round(posun.x / krok_posun) * krok_posun, Mathf.Round(posun.y / krok_posun) * krok_posun, -2f);
             }
@@ -190,6 +190,8 @@ public class obdlznik_selector_skript : MonoBehaviour {
     {
         copy_btn.SetActive(ukaz_copy_btn);
         delete_btn.SetActive(ukaz_delete_btn);
+        ikona_copy.gameObject.SetActive(ukaz_copy_btn);
+        ikona_delete.gameObject.SetActive(ukaz_delete_btn);
         if (cislo_properties == 1 && properties01_ukazane == false) { LeanTween.moveX(properties01.GetComponent<RectTransform>(), 268, 0.5f); properties01_ukazane = false; }
         if (cislo_properties == 0) { LeanTween.moveX(properties01.GetComponent<RectTransform>(), 391, 0.5f); properties01_ukazane = false; }
     }

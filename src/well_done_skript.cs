@@ -90,9 +90,8 @@ public class well_done_skript : MonoBehaviour
     }
 
     /// <summary>
-    /// Each tick moves 2 time points into the score at 100 per point, 200 per tick. Example: a
-    /// bonus of 5 gives ticks of 3, 1, 0, adding 600 even though 5 points were left, because the
-    /// added amount does not follow the clamp.
+    /// Each tick moves up to 2 time points into the score at 100 per point. Example: a bonus of 5
+    /// gives ticks of 3, 1, 0, adding 500.
     /// </summary>
     void animuj_pocitanie()
     {
@@ -104,13 +103,12 @@ public class well_done_skript : MonoBehaviour
 
             if (cas_anim > 0)
             {
+                score_anim += nasobok * (cas_anim < 2 ? cas_anim : 2);
                 cas_anim -= 2;
                 if (cas_anim < 0)
                 {
                     cas_anim = 0;
                 }
-
-                score_anim += nasobok * Mathf.Abs(-2);
 
                 time_txt.text = "time bonus: " + cas_anim;
                 score_txt.text = "score: " + score_anim;
@@ -217,9 +215,8 @@ public class well_done_skript : MonoBehaviour
             LeanTween.move(hviezda2, poloha_h2, 0.6f).setDelay(interval).setOnComplete(() =>
             {
                 _menu.zemetrasenie(0.4f, 0.2f);
-                ps.transform.Find("hit01").GetComponent<AudioSource>().pitch += 0.25f;
-
                 ps.zahraj_shot("hit01");
+                ps.transform.Find("hit01").GetComponent<AudioSource>().pitch += 0.25f;
 
                 if (pocet_hviezd == 2)
                 {
@@ -315,13 +312,14 @@ public class well_done_skript : MonoBehaviour
 
     /// <summary>
     /// pole_score and pole_hviezdy are indexed by hrana_levelka - 1, so the played level must be 1
-    /// or more; at 0 an error is logged and the index below is -1.
+    /// or more; at 0 (a level loaded directly) an error is logged and nothing is saved.
     /// </summary>
     void zapis_score()
     {
         if (_menu.hrana_levelka == 0)
         {
             Debug.LogError("hru neukladam - hrana levelka je 0!!!!!!!!!!!!!!!!!!");
+            return;
         }
 
         // Example: a bonus of 50 gives 100 + 50*100 = 5100.
@@ -368,9 +366,20 @@ public class well_done_skript : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Hero type n needs (n−1)·12 stars: a new total that reaches one the old total had not unlocks it.
+    /// </summary>
     void zisti_noveho_hero()
     {
+        int stare_stars = _menu.stars;
         _menu.spocitaj_score();
+        for (int typ = 2; typ <= 6; typ++)
+        {
+            if (stare_stars < (typ - 1) * 12 && _menu.stars >= (typ - 1) * 12)
+            {
+                novy_hero_odomknuty = true;
+            }
+        }
     }
 
     void zapni_pocitanie()

@@ -8,6 +8,7 @@
 //       head/gramec       PlaySound with the hero's sounds as children
 //       .../krv*           the blood shown when a limb is torn off (inactive)
 //       .../guts/crevo*    the guts that hang out of a torn part (tagged "ud"; move_controller_script switches guts off)
+//                          (crevo03 of the front upper limbs belongs to the lower limb)
 //       {front,back}_hand_joint   the grips that hold a ledge (move_controller_script switches them off)
 //       cupacik            the body that the crawling hero pushes (move_controller_script switches it off)
 //     animacia_panko       Animator, pankoControllerScript and the bones that the hinges follow
@@ -213,6 +214,8 @@ namespace Example
 				// its first joint is the one napatie_skript destroys, parting the two pieces
 				var breakable = HeroGut(guts + "/crevo_breakable_suc", body, onPart, 0.1f);
 				breakable.gameObject.AddComponent<ConfigurableJoint>().connectedBody = inBody;
+				// a front upper limb's guts also hang from its lower limb (napatie_skript sends them out with the torn limb)
+				if (name.StartsWith("front_")) HeroGut(guts + "/crevo03", rbs[name.Replace("upper", "lower")], rbs[name.Replace("upper", "lower")], 0.3f);
 			}
 
 			// ---- the head's sounds

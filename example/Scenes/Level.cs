@@ -8,7 +8,7 @@
 //   panko                  the hero (Hero), torso at (0, 1.9), feet on the floor at y 0
 //   bordel                 where shots, shards and explosions go
 //   border_left/right      the camera's limits
-//   the level from x 10 to 200 (the floor "poda" with a pool and a gap), then ciel (the goal)
+//   the level from x 10 to 200 (the floor "poda" with a pool and a gap, three stars), then ciel (the goal)
 using System.Linq;
 using TMPro;
 using UnityEngine;
@@ -46,7 +46,7 @@ namespace Example
 			LvBurst("Canvas/zivoty_txt/particles_zivoty");
 			LvBurst("Canvas/zivoty_txt/particles_zivoty_failed");
 			Kit.UI("Canvas/hviezdicky").At(-760, 400);   // the stars picked up so far (well_done_prid and failed_prid hide it)
-			for (int h = 1; h <= 3; h++) Kit.UI("Canvas/hviezdicky/hviezda0" + h, typeof(Image)).At((h - 2) * 60, 0);
+			for (int h = 1; h <= 3; h++) Kit.UI("Canvas/hviezdicky/hviezda0" + h, typeof(Image)).At((h - 2) * 60, 0).Off();   // hviezdicka_skript shows one per star
 			MenuButton("Canvas/pause_btn").At(880, 400);   // options_menu_prid on the camera
 
 			// on-screen controls: buttons (typ_ovladania 2) or two joysticks (1); _ovladanie switches the other set off
@@ -173,7 +173,7 @@ namespace Example
 			bedna.AddComponent<neignoruj_koliziu_podla_mena>().zaciatky_mien = new[] { "voda", "poda" };   // touches only water and floors
 			var stena = LvBlock("stena", 72, 3, 1, 4);
 			stena.AddComponent<nastav_vypln>();
-			LvPic("stena/vypln", 1, 4);
+			LvPic("stena/vypln", 1, 1).At(0.3f, -1).GetComponent<SpriteRenderer>().drawMode = SpriteDrawMode.Tiled;   // a tile; nastav_vypln sizes it to the wall
 
 			// elevator: the torso on its detector sends it up (faza 2) after 1 s, leaving sends it down
 			var vytah = LvBlock("vytah", 78, 0.15f, 3, 0.3f, mass: 20, tag: "poda");
@@ -201,6 +201,7 @@ namespace Example
 			Kit.Obj("vozik").At(92, 0);
 			LvBlock("vozik/vozik_telo", 0, 0.8f, 2.4f, 0.6f, mass: 5);
 			LvBlock("vozik/vozik_telo/detektor", 0, 0.6f, 2, 0.6f, trigger: true).AddComponent<detektor_vozik_dotyk>();
+			LvBlock("vozik/vozik_telo/paluba", 0, 0.35f, 2.4f, 0.1f, tag: "poda");   // the deck: a floor collider of the cart's body
 			foreach (var (n, x) in new[] { ("vozik_koleso_lave", -0.9f), ("vozik_koleso_prave", 0.9f) })
 			{
 				var kolo = LvRound("vozik/" + n, x, 0.3f, 0.3f, 1);
@@ -235,6 +236,7 @@ namespace Example
 			valec.AddComponent<valec_skript>();
 			LvSounds("valec/gramec", 2, true, true, "motor01");
 			LvBlock("rychlost_valec", 122, 1, 1, 3, trigger: true).AddComponent<hodnota_skript>().hodnoty = new[] { -100f };
+			LvBlock("rychlost_valec_stop", 127, 1, 1, 3, trigger: true).AddComponent<hodnota_skript>().hodnoty = new[] { 0f };   // speed 0: the roller stops and turns harmless
 			var ram = LvPic("ram", 2, 1).At(116, 5);
 			ram.transform.localScale = new Vector3(3, 1, 1);
 			for (int i = 1; i <= 8; i++) LvPic("ram/kus" + i, 0.3f, 0.3f);
@@ -301,6 +303,10 @@ namespace Example
 			var zs = zap.AddComponent<zaplava_skript>();
 			zs.vrchna_poloha = -1.5f;
 			zs.rychlost = 1.2f;
+
+			// the stars: triggers that a limb picks up (hviezdicka_skript)
+			foreach (var (n, x) in new[] { ("01", 40f), ("02", 110f), ("03", 170f) })
+				LvBlock("hviezdicka" + n, x, 2, 0.8f, 0.8f, trigger: true).AddComponent<hviezdicka_skript>();
 
 			// the goal: a mesh trigger that the torso enters; a flag waving from a random point of its clip
 			var ciel = Kit.Obj("ciel", typeof(MeshCollider)).At(200, 2);

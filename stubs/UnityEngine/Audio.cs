@@ -37,6 +37,7 @@ namespace UnityEngine
 		public bool loop, playOnAwake = true;
 		// how many times Play or PlayOneShot was called on this source while it was active (host evidence)
 		[NonSerialized] public int playCount;
+		[NonSerialized] public readonly List<float> playPitches = new List<float>(); // the pitch at each of those plays (host evidence)
 		[NonSerialized] bool playing, wasLive;
 		[NonSerialized] float position;
 		[NonSerialized] List<float> oneShots = new List<float>(); // seconds left of each one-shot
@@ -53,6 +54,7 @@ namespace UnityEngine
 		{
 			if (!CanPlay()) return;
 			playCount++;
+			playPitches.Add(pitch);
 			position = 0f;
 			playing = clip != null;
 		}
@@ -62,6 +64,7 @@ namespace UnityEngine
 			if (c == null) { Debug.LogError("PlayOneShot was called with a null AudioClip."); return; }
 			if (!CanPlay()) return;
 			playCount++;
+			playPitches.Add(pitch);
 			oneShots.Add(c.length);
 		}
 

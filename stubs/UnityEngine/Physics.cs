@@ -1,6 +1,7 @@
 // Stands in for Unity's physics: rigidbodies, colliders, joints, contacts (delivered by the host through Contacts),
 // Physics.IgnoreCollision and Physics2D.Raycast. Forces change velocity and velocity moves the body in the fixed
-// step; no gravity, no collision detection, joints hold their settings (a hinge motor turns its body).
+// step; no gravity, no collision detection, joints hold their settings (a hinge motor turns its body, a configurable
+// joint anchored to the world drives its body to its target position).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -268,9 +269,21 @@ namespace UnityEngine
 		}
 	}
 
+	// anchored to the world (no connected body), its drive pulls the body to targetPosition from where it started, as a
+	// critically damped spring (the drive's settings, motions and limits are not solved)
 	public class ConfigurableJoint : Joint
 	{
 		public Vector3 targetPosition;
+		[NonSerialized] Vector3 home;
+		[NonSerialized] bool hasHome;   // a copy finds its own
+		internal override void EngineFixedStep(float dt)
+		{
+			base.EngineFixedStep(dt);
+			var rb = GetComponent<Rigidbody>();
+			if (rb == null) return;
+			if (!hasHome) { home = rb.position; hasHome = true; }
+			if (ReferenceEquals(connectedBody, null)) rb.AddForce((home + targetPosition - rb.position) * 10f - rb.velocity * 6f, ForceMode.Acceleration);
+		}
 	}
 
 	// ---------------- contacts and queries ----------------
