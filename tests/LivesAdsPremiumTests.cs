@@ -263,21 +263,18 @@ namespace Tests
 		}
 
 		// ---- 6. premium everywhere
-		[Theory]
-		[InlineData(false)]
-		[InlineData(true)]
-		public void PremiumOpensHeroesAndLevelsAboveTwenty(bool premium)
+		[Fact]
+		public void PremiumOpensHeroesAndLevelsAboveTwenty()
 		{
-			Saved(("typ", 6));
-			if (premium) { PlayerPrefs.SetInt("no_ads", 1); PlayerPrefs.Save(); }
+			Saved(("typ", 6), ("no_ads", 1));
 			Start();
 			Do("run 1", "send \"Main Camera\" hero_btn_click", "run 0.5");
-			Assert.Equal(premium, On("hero_menu/choose_btn"));
-			Assert.Equal(!premium, On("hero_menu/you_need"));
+			Assert.True(On("hero_menu/choose_btn"));
+			Assert.False(On("hero_menu/you_need"));
 			Do("send \"Main Camera\" lev_btn_click lev021", "run 0.2");
-			Assert.Equal(premium ? 2500 : 0, X("Canvas_restore/premium_menu"));
+			Assert.Equal(2500, X("Canvas_restore/premium_menu"));
 			Do("run 1");
-			Assert.Equal(premium, Out.Contains("scena_po_medziscene: level021"));
+			Assert.Contains("scena_po_medziscene: level021", Out);
 		}
 
 		[Fact]

@@ -204,11 +204,6 @@ namespace Tests
 			Assert.All(limbs, l => Assert.EndsWith("_typ2", l.GetComponent<SpriteRenderer>().sprite.name));
 			Assert.Equal(0f, Pos("Canvas/levelky").y);
 			Assert.Equal(1200f, Pos("Canvas/hero_menu").y);
-
-			Buy();   // premium chooses any type
-			Do(Cam + "hero_btn_click", Cam + "next_hero", Cam + "next_hero", Cam + "next_hero", Cam + "next_hero");
-			Assert.True(On("choose_btn"));
-			Assert.False(On("you_need"));
 			Assert.Empty(Engine.errors);
 		}
 

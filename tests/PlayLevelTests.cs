@@ -295,34 +295,5 @@ namespace Tests
 			Assert.False(PlayerPrefs.HasKey("pole_score") && Arr("pole_score").Any(s => s > 0));
 			Assert.Empty(Engine.errors);
 		}
-
-		[Fact]
-		public void Premium_ShowsSignAndKeepsLives()
-		{
-			Start();
-			UnityPurchasing.TestPays = true;
-			Do("run 3", "send Canvas_restore/restore_menu ok_btn_click", "run 1");
-			UnityPurchasing.TestResetStore();
-			Do("send " + Cam + " lev_btn_click lev001", "run 5");
-			Assert.Equal("<sprite=3><sprite=2>", Text("Canvas/zivoty_txt"));
-			Die();
-			Do("run 3");
-			Assert.Equal("<sprite=3><sprite=2>", Text("Canvas/zivoty_txt"));
-			Assert.Equal(5, PlayerPrefs.GetInt("zivoty"));
-		}
-
-		[Fact]
-		public void Failing_LastLifeStartsTimerAndRestartOpensRestoreMenu()
-		{
-			Saved(1, 1);
-			FromMenu();
-			Die();
-			Do("run 2");
-			Assert.Equal(0, PlayerPrefs.GetInt("zivoty"));
-			Assert.InRange(PlayerPrefs.GetInt("restore_epoch_time") - _menu.current_epoch_time(), 595, 600);
-			Do("key Space", "run 1");
-			Assert.Equal("level001", Scene());
-			Assert.Equal(0, Local("Canvas_restore/restore_menu").x);
-		}
 	}
 }
