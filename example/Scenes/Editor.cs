@@ -33,9 +33,7 @@ namespace Example
 			}
 
 			// ---- cameras
-			var cam = Kit.Obj("Main Camera", typeof(Camera)).Tag("MainCamera").At(0, 0, -10);
-			cam.GetComponent<Camera>().orthographic = true;
-			cam.GetComponent<Camera>().orthographicSize = 8;        // drag_camera_skript zooms it between 2 and 15
+			var cam = Kit.MainCamera(0, 8);        // drag_camera_skript zooms it between 2 and 15
 			var drag = cam.AddComponent<drag_camera_skript>();
 			Kit.Obj("menu").At(1000, 0);
 			Kit.Add<Camera>("menu/menu_camera").orthographicSize = 5.4f;

@@ -36,6 +36,14 @@ namespace Example
 		public static T Add<T>(string path) where T : Component { return (T)Obj(path, typeof(T)).GetComponent(typeof(T)); }
 		public static T AddUI<T>(string path) where T : Component { return (T)UI(path, typeof(T)).GetComponent(typeof(T)); }
 
+		/// <summary>The scene's main camera (orthographic, tagged MainCamera) at height y, 10 units in front.</summary>
+		public static GameObject MainCamera(float y, float size)
+		{
+			var cam = Obj("Main Camera", typeof(Camera)).Tag("MainCamera").At(0, y, -10);
+			cam.GetComponent<Camera>().orthographicSize = size;
+			return cam;
+		}
+
 		public static GameObject At(this GameObject g, float x, float y, float z = 0) { g.transform.localPosition = new Vector3(x, y, z); return g; }
 		public static GameObject Tag(this GameObject g, string tag) { g.tag = tag; return g; }
 		public static GameObject Off(this GameObject g) { g.SetActive(false); return g; }

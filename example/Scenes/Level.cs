@@ -22,10 +22,7 @@ namespace Example
 		static void Level001()
 		{
 			// ---- the camera: _game runs the level, Awesome2DCamera follows ragdoll_panko/head between the borders
-			var cam = Kit.Obj("Main Camera", typeof(Camera)).Tag("MainCamera").At(0, 2, -10);
-			var camera = cam.GetComponent<Camera>();
-			camera.orthographic = true;
-			camera.orthographicSize = 5;
+			var cam = Kit.MainCamera(2, 5);
 			cam.AddComponent<_game>();
 			var a2d = cam.AddComponent<Awesome2DCamera>();
 			a2d.offset = new Vector3(0, 0.1f, 0);   // the camera settles 5 × offset above the head
@@ -103,7 +100,7 @@ namespace Example
 
 			canvas.transform.SetParent(cam.transform, false);
 			canvas.transform.localPosition = new Vector3(0, 0, 10);
-			canvas.transform.localScale = Vector3.one * (2 * camera.orthographicSize / 1080f);
+			canvas.transform.localScale = Vector3.one * (2 * cam.GetComponent<Camera>().orthographicSize / 1080f);
 
 			Common();
 			Hero(0, 1.9f);

@@ -13,10 +13,7 @@ namespace Example
 		static void Menu()
 		{
 			// ---- main camera: _menu runs the menu, Awesome2DCamera follows kancel02_target between the borders
-			var cam = Kit.Obj("Main Camera", typeof(Camera)).Tag("MainCamera").At(0, 0, -10);
-			var camera = cam.GetComponent<Camera>();
-			camera.orthographic = true;
-			camera.orthographicSize = 3.4f;             // the size hero_menu_odid returns to
+			var cam = Kit.MainCamera(0, 3.4f);          // the size hero_menu_odid returns to
 			cam.AddComponent<_menu>();
 			var a2d = cam.AddComponent<Awesome2DCamera>();
 			a2d.offset = new Vector3(-0.05f, 0, 0);     // the offset hero_menu_odid returns to
