@@ -13,8 +13,6 @@ namespace Tests
 	public class EditorTests : Play
 	{
 		const string Cam = "send \"Main Camera\" ";
-		static T Get<T>(string path) where T : Component { return Find(path).GetComponent<T>(); }
-		static bool On(string path) { return Find(path).activeInHierarchy; }
 		static string Parent(string name) { return Find(name).transform.parent.name; }
 		static float Alpha(string path) { return Get<SpriteRenderer>(path).color.a; }
 		static float PanelX { get { return ((RectTransform)Find("Canvas/properties01").transform).anchoredPosition.x; } }

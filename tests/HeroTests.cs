@@ -26,7 +26,6 @@ namespace Tests
 		protected static _ovladanie Ovl { get { return Find("ovladanie").GetComponent<_ovladanie>(); } }
 		protected static Rigidbody Root { get { return Find("ragdoll_panko").GetComponent<Rigidbody>(); } }
 		protected static int Plays(string sound) { return Find("head/gramec/" + sound).GetComponent<AudioSource>().playCount; }
-		protected static bool Active(string path) { return Find(path).activeInHierarchy; }
 		protected static bool Torn(string limb) { return Host.PathOf(Find(limb)).StartsWith("panko/udy/"); }
 		// a limb moved with the parts below it (as a push would move them), stretching only its own hinge
 		protected void Shift(float dy, params string[] parts)
@@ -45,8 +44,8 @@ namespace Tests
 		public void Buttons_SetOneDirection_JumpAndPose_EndingReleases()
 		{
 			Level();
-			Assert.True(Active("left_btn") && Active("right_btn") && Active("jump_btn") && Active("pose_btn"));
-			Assert.False(Active("btn01") || Active("btn02"));
+			Assert.True(On("left_btn") && On("right_btn") && On("jump_btn") && On("pose_btn"));
+			Assert.False(On("btn01") || On("btn02"));
 			Do($"touch {R} Began", "run 0.5");
 			Assert.True(Ovl.right_down);
 			Assert.True(Root.velocity.x > 0);
@@ -67,8 +66,8 @@ namespace Tests
 		public void Joystick_KnobFollowsFingerWithinRadius_WalksAndReturns()
 		{
 			Level(controls: 1);
-			Assert.True(Active("btn01") && Active("btn02"));
-			Assert.False(Active("left_btn") || Active("jump_btn"));
+			Assert.True(On("btn01") && On("btn02"));
+			Assert.False(On("left_btn") || On("jump_btn"));
 			Do("touch 300 300 Began");
 			var kruh = Find("btn01/kruh01").transform;
 			var stred = Find("btn01/kruh01/stred01").transform;
@@ -108,14 +107,14 @@ namespace Tests
 			Do("run 1");
 			Crush("head");
 			Assert.True(_game.failed_vybehlo);
-			Assert.False(Active("left_btn") || Active("right_btn") || Active("jump_btn") || Active("pose_btn"));
+			Assert.False(On("left_btn") || On("right_btn") || On("jump_btn") || On("pose_btn"));
 			Assert.Equal(0.4f, Find("btn01/kruh01").GetComponent<UnityEngine.UI.Image>().color.a, 3);
 			Do("run 3.2");
 			Assert.Equal(0f, Find("btn01/kruh01").GetComponent<UnityEngine.UI.Image>().color.a, 3);
 
 			Level(controls: type);
 			Do("trigger ciel torso enter", "run 1");
-			Assert.False(Active("ovladanie"));
+			Assert.False(On("ovladanie"));
 			Assert.Empty(Engine.errors);
 		}
 	}
@@ -200,7 +199,7 @@ namespace Tests
 			Level();
 			Do("key DownArrow", "run 0.3");
 			Assert.Equal(1, move_controller_script.cupenie);
-			Assert.True(Active("cupacik"));
+			Assert.True(On("cupacik"));
 			Assert.Equal(0f, Find("pose_btn/obr").transform.localEulerAngles.z, 1);
 			Assert.False(Find("front_leg_lower").GetComponent<Collider>().isTrigger);
 			Do("run 3");
@@ -232,12 +231,12 @@ namespace Tests
 			Level();
 			Grab();
 			Assert.True(move_controller_script.vysenie);
-			Assert.True(Active("front_hand_joint") && Active("back_hand_joint"));
+			Assert.True(On("front_hand_joint") && On("back_hand_joint"));
 			Assert.Same(Find("konzola").GetComponent<Rigidbody>(), Find("front_hand_joint").GetComponents<HingeJoint>()[0].connectedBody);
 			Do("run 0.3");
 			Assert.True((Find("konzola").transform.position - new Vector3(84, 4.2f, 0)).magnitude < 1e-3f);
 			Do("key DownArrow");
-			Assert.False(move_controller_script.vysenie || Active("front_hand_joint"));
+			Assert.False(move_controller_script.vysenie || On("front_hand_joint"));
 
 			Level();
 			Grab();
@@ -245,7 +244,7 @@ namespace Tests
 			Do("set panko/ragdoll_panko Transform eulerAngles 0,0,280", "set head Transform position 2.5,1.5,0", "run 0.3");
 			Assert.True(move_controller_script.vysenie);   // not yet 0.5 s
 			Do("run 0.3");
-			Assert.False(move_controller_script.vysenie || Active("front_hand_joint"));
+			Assert.False(move_controller_script.vysenie || On("front_hand_joint"));
 			Assert.Contains("vysplhaj_sa", output.ToString());
 			Assert.Empty(Engine.errors);
 		}
@@ -269,7 +268,7 @@ namespace Tests
 			Level();
 			Grab();
 			Do($"touch {J} Began");
-			Assert.False(move_controller_script.vysenie || Active("back_hand_joint"));
+			Assert.False(move_controller_script.vysenie || On("back_hand_joint"));
 		}
 	}
 
@@ -325,7 +324,7 @@ namespace Tests
 			Shift(-0.05f, "front_arm_lower", "front_hand");
 			Do("run 0.1");
 			Assert.True(Torn("front_arm_lower") && Torn("front_hand"));
-			Assert.True(Active("front_arm_lower/krv_arm") && Active("front_arm_upper/krv_arm"));
+			Assert.True(On("front_arm_lower/krv_arm") && On("front_arm_upper/krv_arm"));
 			Assert.False(Find("front_hand").GetComponent<HingeJointTarget>().enabled || Find("front_hand").GetComponent<HingeJoint>().useSpring);
 			Assert.True(Enumerable.Range(1, 5).Sum(i => Plays("blood0" + i)) > 0 && Plays("striekanie01") > 0);
 
@@ -334,7 +333,7 @@ namespace Tests
 			Assert.False(Torn("front_arm_upper"));
 			Do("run 0.3");
 			Assert.True(Torn("front_arm_upper"));
-			Assert.True(Active("front_arm_upper/krv_torso") && Active("torso/krv02"));
+			Assert.True(On("front_arm_upper/krv_torso") && On("torso/krv02"));
 			Do("run 3.5");
 			Assert.Equal(("udy", "udy", "guts_v_pankovi"), (guts["crevo01"].parent.name, guts["crevo03"].parent.name, guts["crevo02"].parent.name));
 			Assert.Empty(Engine.errors);
@@ -396,7 +395,7 @@ namespace Tests
 			if (!dead) Assert.Equal(cupenie, move_controller_script.cupenie);
 			Do("run 0.5");
 			Assert.Equal(dead, _game.failed_vybehlo);
-			Assert.Equal(dead, Active("Canvas/failed"));
+			Assert.Equal(dead, On("Canvas/failed"));
 		}
 
 		[Theory]

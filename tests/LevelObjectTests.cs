@@ -8,10 +8,7 @@ namespace Tests
 	public abstract class LevelObjectPlay : Play
 	{
 		protected const string Hero = "panko/ragdoll_panko/";
-		protected string Out { get { return output.ToString(); } }
-		protected static T Get<T>(string path) where T : Component { return Find(path).GetComponent<T>(); }
 		protected static Rigidbody Rb(string path) { return Get<Rigidbody>(path); }
-		protected static bool On(string path) { return Find(path) != null && Find(path).activeInHierarchy; }
 		protected static float Z(string path) { return Find(path).transform.eulerAngles.z; }
 		protected static GameObject[] InBordel(string name) { return Find("bordel").GetComponentsInChildren<Transform>().Where(t => t.name == name).Select(t => t.gameObject).ToArray(); }
 		protected void Level() { Start("level001"); Do("run 1"); }

@@ -15,11 +15,8 @@ namespace Tests
 		void IDisposable.Dispose() { UnityPurchasing.TestResetStore(); Dispose(); }
 
 		static int Now { get { return _menu.current_epoch_time(); } }
-		static string Text(string path) { return Find(path).GetComponent<TextMeshProUGUI>().text; }
-		static bool On(string path) { return Find(path).activeInHierarchy; }
 		static float X(string path) { return Find(path).transform.localPosition.x; }
 		static bool Played(string path) { var a = Find(path).GetComponent<AudioSource>(); return (a != null ? a.playCount : Find(path).GetComponent<ParticleSystem>().playCount) > 0; }
-		string Out { get { return output.ToString(); } }
 
 		// the game as a player left it: a first run writes the defaults, then the saved values change
 		void Saved(params (string key, int value)[] values)

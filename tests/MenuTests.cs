@@ -12,10 +12,6 @@ namespace Tests
 	public class MenuTests : Play
 	{
 		const string Cam = "send \"Main Camera\" ";
-		string Out { get { return output.ToString(); } }
-		static T Get<T>(string path) where T : Component { return Find(path).GetComponent<T>(); }
-		static string Text(string path) { return Get<TextMeshProUGUI>(path).text; }
-		static bool On(string path) { return Find(path).activeInHierarchy; }
 		static Vector3 Pos(string path) { return Find(path).transform.localPosition; }
 		static float Mixer(string param) { float v; Get<prepni_button>("music_btn").masterMixer.GetFloat(param, out v); return v; }
 

@@ -27,6 +27,10 @@ namespace Tests
 		protected void Do(params string[] lines) { foreach (var l in lines) Host.Execute(l); }
 		protected static GameObject Find(string path) { return Host.Find(path); }
 		protected static string Show(string path) { return Host.Show(Host.Find(path)); }
+		protected string Out { get { return output.ToString(); } }
+		protected static T Get<T>(string path) where T : Component { return Find(path).GetComponent<T>(); }
+		protected static bool On(string path) { return Find(path) != null && Find(path).activeInHierarchy; }
+		protected static string Text(string path) { return Get<TMPro.TMP_Text>(path).text; }
 
 		public void Dispose()
 		{

@@ -44,8 +44,6 @@ namespace Tests
 
 		protected void Die() { Do("set ragdoll_panko move_controller_script mrtvy true"); }
 
-		protected static string Text(string path) { return Find(path).GetComponent<TMP_Text>().text; }
-		protected static bool Active(string path) { return Find(path).activeInHierarchy; }
 		protected static Vector3 Local(string path) { return Find(path).transform.localPosition; }
 		protected static int[] Arr(string key) { return PlayerPrefsX.GetIntArray(key); }
 		protected string Scene() { Do("scene"); return output.ToString().TrimEnd().Split('\n').Last().Trim(); }
@@ -64,7 +62,7 @@ namespace Tests
 			Assert.Equal("level001", Scene());
 			Assert.Equal(level, Text("Canvas/level_txt"));
 			Assert.Equal(lives, Text("Canvas/zivoty_txt"));
-			Assert.False(Active("Canvas_zakrytie/zakrytie"));
+			Assert.False(On("Canvas_zakrytie/zakrytie"));
 			Assert.True(Find("Canvas/gramec/xmelodia2").GetComponent<AudioSource>().isPlaying);
 			int t = int.Parse(Text("Canvas/time_txt").Substring(6));
 			Do("run 2");
@@ -80,7 +78,7 @@ namespace Tests
 		{
 			FromMenu("lev_btn_click " + button);   // only level001 is built here: the chosen number stays for it
 			Do("load level001", "run 1");
-			foreach (var p in new[] { "pozadie01", "pozadie02", "pozadie03" }) Assert.Equal(p == shown, Active("pozadie/" + p));
+			foreach (var p in new[] { "pozadie01", "pozadie02", "pozadie03" }) Assert.Equal(p == shown, On("pozadie/" + p));
 		}
 
 		[Fact]
@@ -88,9 +86,9 @@ namespace Tests
 		{
 			FromMenu();
 			Do("trigger hviezdicka01 torso enter", "trigger hviezdicka01 front_hand enter");
-			Assert.False(Active("hviezdicka01"));
-			Assert.True(Active("Canvas/hviezdicky/hviezda01"));
-			Assert.False(Active("Canvas/hviezdicky/hviezda02"));
+			Assert.False(On("hviezdicka01"));
+			Assert.True(On("Canvas/hviezdicky/hviezda01"));
+			Assert.False(On("Canvas/hviezdicky/hviezda02"));
 			Finish(2, 3);
 			Assert.Equal("AWESOME!!!", Text("Canvas/well_done/napis_txt"));
 			Assert.Equal(new Vector3(250, 180, 0), Local("Canvas/well_done/hviezdy/hviezda03"));
@@ -104,9 +102,9 @@ namespace Tests
 			Saved(zivoty: 3, levelka: 1);
 			FromMenu("space_btn_goto_level");
 			Do("trigger ciel torso enter", "run 0.2");
-			Assert.False(Active("Canvas/well_done"));
+			Assert.False(On("Canvas/well_done"));
 			Do("run 0.2");
-			Assert.True(Active("Canvas/well_done"));
+			Assert.True(On("Canvas/well_done"));
 			Assert.Equal("you did it!", Text("Canvas/well_done/napis_txt"));
 			Do("run 12");
 			int time = int.Parse(Text("Canvas/time_txt").Substring(6));
@@ -130,7 +128,7 @@ namespace Tests
 			Assert.Equal("<sprite=3>4", Text("Canvas/zivoty_txt"));
 			Assert.Equal(4, PlayerPrefs.GetInt("zivoty"));
 			Assert.Equal(0, Local("Canvas/failed").x);
-			Assert.False(Active("Canvas/hviezdicky"));
+			Assert.False(On("Canvas/hviezdicky"));
 			Assert.Contains("failed_prid()", output.ToString());
 		}
 
@@ -157,20 +155,20 @@ namespace Tests
 			FromMenu();
 			Do("key P", "run 2");
 			string t = Text("Canvas/time_txt");
-			Assert.True(Active("Canvas/options_menu"));
+			Assert.True(On("Canvas/options_menu"));
 			Assert.Equal(0, Time.timeScale);
 			Assert.Equal(0, AudioListener.volume);
 			Do("run 2");
 			Assert.Equal(t, Text("Canvas/time_txt"));
 			Do("key Escape");
-			Assert.False(Active("Canvas/options_menu"));
+			Assert.False(On("Canvas/options_menu"));
 			Assert.Equal(1.8f, Time.timeScale);
 			Assert.Equal(1, AudioListener.volume);
 			Die();
 			Do("run 2", "key P");
-			Assert.False(Active("Canvas/failed/buttons"));
+			Assert.False(On("Canvas/failed/buttons"));
 			Do("key P");
-			Assert.True(Active("Canvas/failed/buttons"));
+			Assert.True(On("Canvas/failed/buttons"));
 		}
 
 		[Fact]
@@ -280,7 +278,7 @@ namespace Tests
 			Finish(1);
 			Assert.Equal(unlocked, Text("Canvas/well_done/score_txt").EndsWith("\n\nNEW HERO UNLOCKED!!!"));
 			Do("send " + Cam + " continue_btn_click", "run 5");
-			Assert.Equal(unlocked, Active("Canvas/levelky/hero_btn/sipka01"));
+			Assert.Equal(unlocked, On("Canvas/levelky/hero_btn/sipka01"));
 		}
 
 		[Fact]
