@@ -28,7 +28,10 @@ public class _game : MonoBehaviour
     void Start()
     {
         _menu.ukaz_hned_levelky = true;
-        if (!FB.IsInitialized) FB.Init();
+        if (!FB.IsInitialized)
+        {
+            FB.Init();
+        }
 
         well_done_vybehlo = false;
         failed_vybehlo = false;

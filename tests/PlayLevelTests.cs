@@ -97,6 +97,16 @@ namespace Tests
 		}
 
 		[Fact]
+		public void Stars_TouchedAfterGoalDontCount()
+		{
+			FromMenu();
+			Do("run 6", "trigger hviezdicka01 torso enter", "trigger ciel torso enter", "run 0.85", "trigger hviezdicka02 front_hand enter", "run 15");
+			Assert.Equal("score: " + Arr("pole_score")[0], Text("Canvas/well_done/score_txt"));
+			Assert.Equal(Vector3.one, Find("Canvas/well_done/buttons").transform.localScale);
+			Assert.Equal(1, Arr("pole_hviezdy")[0]);
+		}
+
+		[Fact]
 		public void Goal_WellDoneCountsBonusSavesAndRefillsLives()
 		{
 			Saved(zivoty: 3, levelka: 1);
@@ -214,6 +224,7 @@ namespace Tests
 			Assert.False(Find("zoom01/zoom_trigger").GetComponent<Collider>().enabled);
 			Do("trigger zoom_offset torso enter", "run 2.1");
 			Assert.Equal(0.3f, Awe.offset.y, 3);
+			Assert.Equal(6f, Find("Main Camera").GetComponent<Camera>().orthographicSize, 3);
 		}
 
 		[Fact]

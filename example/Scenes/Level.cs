@@ -290,7 +290,7 @@ namespace Example
 			LvBlock("zoom01/zoom_trigger", 0, 3, 4, 6, trigger: true).AddComponent<zoomovac_skript>();
 			Kit.Obj("zoom01/zoom_bod").At(6, 4);
 			var zo = LvBlock("zoom_offset", 180, 3, 4, 6, trigger: true).AddComponent<zoomovac_offsetu_skript>();
-			zo.new_zoom = 5;   // the size the Canvas under the camera is scaled for
+			zo.new_zoom = 6;
 			zo.new_offset = new Vector3(0, 0.3f, 0);
 
 			// flood: rises once the hero is 10 above it, up to vrchna_poloha
