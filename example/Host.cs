@@ -68,6 +68,7 @@ namespace Example
 						break;
 					case "mouse": Input.Mouse(new Vector2(F(a[1]), F(a[2])), a[3]); Engine.Frame(); break;
 					case "send": Send(Need(a[1]), a[2], a.Length > 3 ? a[3] : null); break;
+					case "pointer": UnityEngine.EventSystems.PointerEvents.Send(Need(a[1]), a[2]); break;
 					case "trigger": Contacts.Trigger(Need(a[1]), Need(a[2]), a[3] == "enter"); break;
 					case "collide": Contacts.Collide(Need(a[1]), Need(a[2]), a[3] == "enter"); break;
 					case "set": Set(Need(a[1]), a[2], a[3], a[4]); break;
@@ -77,7 +78,7 @@ namespace Example
 					default: Console.WriteLine("unknown command: " + a[0]); break;
 				}
 			}
-			catch (Exception ex) when (ex is IndexOutOfRangeException || ex is FormatException || ex is ArgumentException || ex is MissingMemberException)
+			catch (Exception ex) when (ex is IndexOutOfRangeException || ex is FormatException || ex is ArgumentException || ex is MissingMemberException || ex is InvalidCastException)
 			{
 				Console.WriteLine("bad command: " + line + " (" + ex.Message + ")");
 			}
@@ -111,6 +112,9 @@ namespace Example
 		static GameObject Need(string path) { return Find(path) ?? throw new ArgumentException("no object " + path); }
 		public static string PathOf(GameObject g) { return g.transform.parent == null ? g.name : PathOf(g.transform.parent.gameObject) + "/" + g.name; }
 
+		// the store's answers: no button or animation calls them, premium comes only through the billing stand-in
+		static readonly string[] storeAnswers = { "nastav_no_ads2", "nastav_no_ads", "ProcessPurchase" };
+
 		// what a button's On Click does: the method on the object's scripts, with its argument converted
 		public static void Send(GameObject g, string method, string arg)
 		{
@@ -118,7 +122,7 @@ namespace Example
 			{
 				var m = mb.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
 					.FirstOrDefault(x => x.Name == method && x.GetParameters().Length == (arg == null ? 0 : 1));
-				if (m == null) continue;
+				if (m == null || mb is Purchaser && storeAnswers.Contains(method)) continue;
 				object[] args = arg == null ? null : new[] { Convert(arg, m.GetParameters()[0].ParameterType) };
 				try { m.Invoke(mb, args); }
 				catch (TargetInvocationException ex) { Debug.LogException(ex.InnerException); }
@@ -159,12 +163,14 @@ namespace Example
 		{
 			var s = new System.Text.StringBuilder();
 			s.Append(PathOf(g)).Append(g.activeInHierarchy ? " active" : " inactive").Append(" pos ").Append(g.transform.position);
+			string z = g.transform.eulerAngles.z.ToString("0.##", inv);
+			if (z != "0" && z != "360") s.Append(" angle ").Append(z);
 			foreach (var c in g.GetComponents<Component>())
 			{
 				if (c is Transform) continue;
 				s.Append(" | ").Append(c.GetType().Name);
 				if (c is Behaviour b && !b.enabled) s.Append(" disabled");
-				if (c.GetType().GetProperty("enabled")?.DeclaringType != typeof(Behaviour) && c.GetType().GetProperty("enabled")?.GetValue(c) is bool e && !e) s.Append(" disabled");
+				if (c.GetType().GetField("enabled")?.GetValue(c) is bool e && !e) s.Append(" disabled");
 				foreach (var name in shown)
 				{
 					MemberInfo mi = c.GetType().GetField(name) ?? (MemberInfo)c.GetType().GetProperty(name);

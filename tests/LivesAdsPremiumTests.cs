@@ -203,7 +203,7 @@ namespace Tests
 			Start();
 			Do("run 1", "send restore_menu premium_menu_prid", "run 0.5");
 			Assert.Equal(0, X("Canvas_restore/premium_menu"));
-			Do("send restore_menu ok_btn_click", "run 1", "send moj_singleton RestorePurchases");
+			Do("send restore_menu ok_btn_click", "run 1", "send moj_singleton RestorePurchases", "send moj_singleton nastav_no_ads2");
 			Assert.Contains("OnInitialized: PASS", Out);
 			Assert.Contains("OnPurchaseFailed: FAIL", Out);
 			Assert.Contains("PaymentDeclined", Out);

@@ -268,6 +268,8 @@ namespace Tests
 			Do(Cam + "delete_playerprefs", "prefs");
 			Assert.Contains("mazem PlayerPrefs", Out);
 			Assert.Empty(PlayerPrefs.All());
+			Do("run 3");
+			Assert.Equal("chyba", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
 		}
 
 		[Fact]
@@ -298,12 +300,10 @@ namespace Tests
 		{
 			Start();
 			ToLevels();
-			PointerEvents.Send(Find("lev002"), "enter");
-			Assert.Null(Cursor.current);
-			PointerEvents.Send(Find("lev001"), "enter");
-			Assert.Equal("kurzor_ruka", Cursor.current.name);
-			PointerEvents.Send(Find("lev001"), "exit");
-			Assert.Null(Cursor.current);
+			Do("pointer lev002 enter");
+			Assert.DoesNotContain("[Cursor]", Out);
+			Do("pointer lev001 enter", "pointer lev001 exit");
+			Assert.EndsWith("[Cursor] kurzor_ruka\n[Cursor] none\n", Out);
 		}
 
 		[Fact]

@@ -76,8 +76,10 @@ namespace Tests
 		[InlineData("lev020", "pozadie03")]
 		public void Start_BackgroundFollowsLevelNumber(string button, string shown)
 		{
-			FromMenu("lev_btn_click " + button);   // only level001 is built here: the chosen number stays for it
-			Do("load level001", "run 1");
+			FromMenu("lev_btn_click " + button);   // a locked level's button still starts its level
+			Do("run 1");
+			Assert.Equal("level" + button.Substring(3), Scene());
+			Assert.Equal("level " + int.Parse(button.Substring(3)), Text("Canvas/level_txt"));
 			foreach (var p in new[] { "pozadie01", "pozadie02", "pozadie03" }) Assert.Equal(p == shown, On("pozadie/" + p));
 		}
 

@@ -10,7 +10,8 @@ namespace Example
 		{
 			Engine.RegisterScene("_menu", Menu);
 			Engine.RegisterScene("_scene_medzi", Medzi);
-			Engine.RegisterScene("level001", Level001);
+			for (int i = 1; i <= 40; i++) Engine.RegisterScene("level" + i.ToString("000"), Level001);   // the scripts take the level from the name
+			Engine.RegisterScene("chyba", () => { });
 			Engine.RegisterScene("editor", Editor);
 		}
 	}

@@ -164,7 +164,11 @@ namespace UnityEngine
 	{
 		public static Texture2D current;
 		public static bool visible = true;
-		public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode mode) { current = texture; }
+		public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode mode)
+		{
+			if (texture != current) Console.WriteLine("[Cursor] " + (texture != null ? texture.name : "none"));
+			current = texture;
+		}
 	}
 
 	public class Camera : Behaviour
