@@ -346,10 +346,10 @@ public class properties01_skript : MonoBehaviour {
 		//nastavenie velkosti boxu o velkosti sposobe podla vela toho co je zobrazene 
 		LeanTween.size (GetComponent<RectTransform> (), new Vector2 (GetComponent<RectTransform> ().rect.width, Mathf.Abs (posun)), 0f);
 
-		// The collider takes the new size (the size tween applies only on the next update). Its offset
-		// is moved half the height downward so it covers the stack, which grows down from the top.
-		GetComponent<BoxCollider2D> ().size = new Vector2 (GetComponent<RectTransform> ().rect.width, Mathf.Abs (posun));
-		GetComponent<BoxCollider2D> ().offset = new Vector2 (GetComponent<BoxCollider2D> ().offset.x, Mathf.Abs (posun) / (-2f));
+		// The collider follows the new rect size. Its offset is moved half the height downward so
+		// it covers the stack, which grows down from the top.
+		GetComponent<BoxCollider2D> ().size = GetComponent<RectTransform> ().rect.size;
+		GetComponent<BoxCollider2D> ().offset = new Vector2 (GetComponent<BoxCollider2D> ().offset.x, GetComponent<RectTransform> ().rect.height / (-2f));
 
 		print ("posun..........................." + posun);
 		// Still -10 means no control was shown. Any running move is cancelled first so a pending

@@ -192,6 +192,16 @@ namespace Tests
 		}
 
 		[Fact]
+		public void RotateHandle_OverTheObjectUnderIt_StillTurnsTheSelection()
+		{
+			Editor();
+			Press(960, 540);
+			Press(879, 621);                                       // ikona_copy: the copy at (2, 2) is selected, its rotate handle on its corner
+			Do("run 0.5", "mouse 1128 708 down", "mouse 1075 875 drag", "mouse 1075 875 up", "run 0.1");   // 45° to 95.7°
+			Assert.Equal(50f, Z("obdlznik2/box01"));
+		}
+
+		[Fact]
 		public void ANonRotatableObject_StaysUnrotatedWhenItsSelectionTurns()
 		{
 			Editor();

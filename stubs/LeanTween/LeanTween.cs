@@ -110,6 +110,7 @@ public static class LeanTween
 		Hook();
 		var t = new LTDescr { id = nextId++, target = target, hasTarget = !ReferenceEquals(target, null), time = time, begin = begin };
 		tweens.Add(t);
+		if (time <= 0) t.Step(0);   // as the library does: a tween of time 0 applies when it is made
 		return t;
 	}
 	static float Lerp(float a, float b, float v) { return a + (b - a) * v; }

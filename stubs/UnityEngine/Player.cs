@@ -87,34 +87,37 @@ namespace UnityEngine
 		internal static void Reset() { held.Clear(); down.Clear(); up.Clear(); touchList.Clear(); mouseHeld = mouseDown = mouseUp = false; }
 	}
 
-	/// <summary>Hands the mouse to the collider under it, as Unity's OnMouseDown/OnMouseDrag/OnMouseUp.</summary>
+	/// <summary>Hands the mouse to the nearest 3D and, separately, the nearest 2D collider under it, as Unity's OnMouseDown/OnMouseDrag/OnMouseUp.</summary>
 	public static class MouseEvents
 	{
-		static GameObject pressed;
+		static readonly GameObject[] pressed = new GameObject[2];
 		/// <summary>Implemented by colliders: whether a world point (x, y) lies on them.</summary>
 		internal interface IPointTarget { bool ContainsPoint(Vector2 p); }
 
-		public static GameObject Under(Vector3 screen)
+		static GameObject Under(Vector3 screen, bool twoD)
 		{
 			Camera cam = Camera.main;
 			if (cam == null) return null;
 			Vector3 w = cam.ScreenToWorldPoint(screen);
 			return Engine.Live().Where(g => g.activeInHierarchy)
-				.Where(g => g.components.Any(c => c is IPointTarget p && (!(c is Behaviour b) || b.enabled) && p.ContainsPoint(w)))
+				.Where(g => g.components.Any(c => c is IPointTarget p && c is Collider2D == twoD && ((Behaviour)c).enabled && p.ContainsPoint(w)))
 				.Select((g, i) => (g, i)).OrderBy(x => x.g.transform.position.z).ThenByDescending(x => x.i).Select(x => x.g).FirstOrDefault();
 		}
 
 		internal static void Deliver(string action)
 		{
-			if (action == "down")
+			for (int k = 0; k < 2; k++)
 			{
-				pressed = Under(Input.mousePosition);
-				if (pressed != null) pressed.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
-			}
-			else if (pressed != null && !pressed.destroyed)
-			{
-				pressed.SendMessage(action == "up" ? "OnMouseUp" : "OnMouseDrag", SendMessageOptions.DontRequireReceiver);
-				if (action == "up") pressed = null;
+				if (action == "down")
+				{
+					pressed[k] = Under(Input.mousePosition, k == 1);
+					if (pressed[k] != null) pressed[k].SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
+				}
+				else if (pressed[k] != null && !pressed[k].destroyed)
+				{
+					pressed[k].SendMessage(action == "up" ? "OnMouseUp" : "OnMouseDrag", SendMessageOptions.DontRequireReceiver);
+					if (action == "up") pressed[k] = null;
+				}
 			}
 		}
 	}
