@@ -7,7 +7,6 @@ using UnityEngine;
 public class HingeJointTarget : MonoBehaviour {
 
 	public Transform target; // kost v animacia_panko
-	public bool invert;      // ak sa kost toci opacne ako klb
 
 	private HingeJoint hj;
 
@@ -23,7 +22,6 @@ public class HingeJointTarget : MonoBehaviour {
 		// 0..360 na -180..180, napr. 350 -> -10
 		float uhol = target.localEulerAngles.z;
 		if (uhol > 180) { uhol -= 360; }
-		if (invert) { uhol = -uhol; }
 
 		// JointSpring je struct: skopirovat, zmenit, priradit
 		JointSpring spr = hj.spring;

@@ -12,12 +12,11 @@ namespace Facebook.Unity
 	public sealed class FB
 	{
 		public static bool IsInitialized { get; private set; }
-		public static int appActivations { get; private set; }
 		// every event logged, in order
 		public static readonly List<(string name, float? valueToSum, Dictionary<string, object> parameters)> loggedEvents =
 			new List<(string, float?, Dictionary<string, object>)>();
 
-		static FB() { Engine.resetHooks.Add(() => { IsInitialized = false; appActivations = 0; loggedEvents.Clear(); }); }
+		static FB() { Engine.resetHooks.Add(() => { IsInitialized = false; loggedEvents.Clear(); }); }
 
 		public static void Init(InitDelegate onInitComplete = null, HideUnityDelegate onHideUnity = null, string authResponse = null)
 		{
@@ -25,11 +24,6 @@ namespace Facebook.Unity
 			onInitComplete?.Invoke();
 		}
 
-		public static void ActivateApp()
-		{
-			if (!IsInitialized) throw new InvalidOperationException("FB.Init() has not been called");
-			appActivations++;
-		}
 
 		public static void LogAppEvent(string logEvent, float? valueToSum = null, Dictionary<string, object> parameters = null)
 		{

@@ -1,14 +1,12 @@
-// Stand-in for Ferr2D's path terrain component: holds its vertexColor; Build() counts the builds and colours the mesh's vertices with it.
+// Stand-in for Ferr2D's path terrain component: holds its vertexColor; Build() colours the mesh's vertices with it.
 using UnityEngine;
 
 public class Ferr2DT_PathTerrain : MonoBehaviour
 {
 	public Color vertexColor = Color.white;
-	public int buildCount;
 
 	public void Build(bool aFullBuild = true)
 	{
-		buildCount++;
 		MeshFilter mf = GetComponent<MeshFilter>();
 		if (mf == null) return;
 		Mesh mesh = mf.mesh;

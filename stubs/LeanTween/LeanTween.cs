@@ -81,8 +81,6 @@ public static class LeanTween
 	// A fresh run: no tweens, ids from 1.
 	public static void Reset() { foreach (var t in tweens) t.done = true; tweens.Clear(); nextId = 1; }
 
-	// The tweens still running, for tests and the host.
-	public static int tweensRunning { get { return tweens.Count; } }
 
 	static void Update()
 	{

@@ -22,8 +22,6 @@ namespace UnityEngine.Purchasing
 	public class ProductMetadata
 	{
 		public string localizedTitle { get; internal set; } = "";
-		public string localizedDescription { get; internal set; } = "";
-		public string localizedPriceString { get; internal set; } = "";
 	}
 
 	public class Product

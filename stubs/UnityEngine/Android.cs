@@ -6,7 +6,7 @@ namespace UnityEngine
 {
 	public class AndroidJavaException : Exception { public AndroidJavaException(string message) : base(message) { } }
 
-	public class AndroidJavaObject : IDisposable
+	public class AndroidJavaObject
 	{
 		// the device's installed packages: none
 		internal static readonly List<string> installedPackages = new List<string>();
@@ -16,10 +16,8 @@ namespace UnityEngine
 		internal AndroidJavaObject(string className, object value) { this.className = className; this.value = value; }
 
 		public T Call<T>(string methodName, params object[] args) { return (T)Invoke(methodName, args); }
-		public void Call(string methodName, params object[] args) { Invoke(methodName, args); }
 		public T Get<T>(string fieldName) { return (T)Field(fieldName); }
 		public T GetStatic<T>(string fieldName) { return (T)Static(fieldName); }
-		public void Dispose() { }
 
 		object Invoke(string method, object[] args)
 		{
@@ -28,8 +26,6 @@ namespace UnityEngine
 				case "android.app.Activity.getPackageManager": return new AndroidJavaObject("android.content.pm.PackageManager", null);
 				case "android.content.pm.PackageManager.getInstalledPackages":
 					return new AndroidJavaObject("java.util.List", installedPackages.ConvertAll(p => new AndroidJavaObject("android.content.pm.PackageInfo", p)));
-				case "android.content.pm.PackageManager.getLaunchIntentForPackage":
-					return installedPackages.Contains((string)args[0]) ? new AndroidJavaObject("android.content.Intent", args[0]) : null;
 				case "java.util.List.size": return ((List<AndroidJavaObject>)value).Count;
 				case "java.util.List.get":
 					var items = (List<AndroidJavaObject>)value;

@@ -16,8 +16,6 @@ namespace UnityEngine
 	{
 		public string currentStateName = ""; // host: the controller's default state, and what Play set
 		readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-		readonly Dictionary<string, int> ints = new Dictionary<string, int>();
-		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
 		readonly HashSet<string> triggers = new HashSet<string>();
 
 		public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) { currentStateName = stateName; }
@@ -27,19 +25,11 @@ namespace UnityEngine
 		public void SetTrigger(string name) { triggers.Add(name); }
 		public void ResetTrigger(string name) { triggers.Remove(name); }
 		public void SetFloat(string name, float value) { floats[name] = value; }
-		public float GetFloat(string name) { return floats.TryGetValue(name, out var v) ? v : 0f; }
-		public void SetInteger(string name, int value) { ints[name] = value; }
-		public int GetInteger(string name) { return ints.TryGetValue(name, out var v) ? v : 0; }
-		public void SetBool(string name, bool value) { bools[name] = value; }
-		// as Unity's, a trigger reads as a bool: true while it is set
-		public bool GetBool(string name) { return bools.TryGetValue(name, out var v) ? v : triggers.Contains(name); }
 
 		internal override void EngineCloned(Component original)
 		{
 			var o = (Animator)original;
 			foreach (var p in o.floats) floats[p.Key] = p.Value;
-			foreach (var p in o.ints) ints[p.Key] = p.Value;
-			foreach (var p in o.bools) bools[p.Key] = p.Value;
 			triggers.UnionWith(o.triggers);
 		}
 	}
@@ -66,7 +56,6 @@ namespace UnityEngine
 			startedAt = Time.time;
 			return true;
 		}
-		public void Stop() { playing = false; }
 		public bool isPlaying
 		{
 			get { return playing && clip != null && (wrapMode == WrapMode.Loop || wrapMode == WrapMode.PingPong || wrapMode == WrapMode.ClampForever || Time.time - startedAt < clip.length); }

@@ -16,7 +16,6 @@ namespace UnityEngine
 		readonly int id = nextId++;
 
 		public virtual string name { get { return _name; } set { _name = value; } }
-		public int GetInstanceID() { return id; }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 		public override bool Equals(object o) { return base.Equals(o); }
 		public override int GetHashCode() { return id; }
@@ -31,18 +30,9 @@ namespace UnityEngine
 		public static implicit operator bool(Object o) { return o != null; }
 
 		public static void Destroy(Object obj, float t = 0f) { if (!ReferenceEquals(obj, null)) Engine.ScheduleDestroy(obj, t); }
-		public static void DestroyImmediate(Object obj) { if (!ReferenceEquals(obj, null)) Engine.DestroyNow(obj); }
-		public static void DontDestroyOnLoad(Object obj)
-		{
-			GameObject g = obj as GameObject ?? (obj as Component)?.gameObject;
-			if (g != null) g.transform.root.gameObject.keepOnLoad = true;
-		}
 
-		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original, null, false, null, null); }
-		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Engine.Clone(original, parent, false, null, null); }
 		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Engine.Clone(original, parent, worldPositionStays, null, null); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Engine.Clone(original, null, true, position, rotation); }
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Engine.Clone(original, parent, true, position, rotation); }
 
 		public static Object[] FindObjectsOfType(Type type)
 		{
@@ -51,13 +41,9 @@ namespace UnityEngine
 			for (int i = 0; i < found.Count; i++) arr.SetValue(found[i], i);
 			return (Object[])arr;
 		}
-		public static T[] FindObjectsOfType<T>() where T : Object { return (T[])FindObjectsOfType(typeof(T)); }
-		public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
-		public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
 	}
 
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-	public enum HideFlags { None }
 
 	public class Component : Object
 	{
@@ -66,17 +52,10 @@ namespace UnityEngine
 		public virtual Transform transform { get { return go.transform; } }
 		public string tag { get { return go.tag; } set { go.tag = value; } }
 		public override string name { get { return go.name; } set { go.name = value; } }
-		public bool CompareTag(string t) { return go.tag == t; }
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
-		public Component GetComponent(Type t) { return go.GetComponent(t); }
-		public Component GetComponent(string t) { return go.GetComponent(t); }
 		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
 		public T GetComponentInChildren<T>(bool includeInactive = false) { return go.GetComponentInChildren<T>(includeInactive); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return go.GetComponentsInChildren<T>(includeInactive); }
-		public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
-		public void SendMessage(string method, object value = null, SendMessageOptions o = SendMessageOptions.RequireReceiver) { go.SendMessage(method, value, o); }
-		public void SendMessage(string method, SendMessageOptions o) { go.SendMessage(method, null, o); }
-		public void BroadcastMessage(string method, object value = null, SendMessageOptions o = SendMessageOptions.RequireReceiver) { go.BroadcastMessage(method, value, o); }
 		// what a stand-in component does in each physics step (Rigidbody, ConstantForce, ...)
 		internal virtual void EngineFixedStep(float dt) { }
 		// called when a clone of this component has been made and its fields copied
@@ -104,9 +83,6 @@ namespace UnityEngine
 		internal bool awoken, started;
 		public static void print(object message) { Debug.Log(message); }
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-		public void StopCoroutine(Coroutine c) { if (c != null) c.stopped = true; }
-		public void StopAllCoroutines() { Engine.StopCoroutines(this); }
-		public bool useGUILayout { get; set; }
 	}
 
 	public class Coroutine
@@ -114,20 +90,12 @@ namespace UnityEngine
 		internal MonoBehaviour owner;
 		internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal object waitingFor;
-		internal bool stopped;
 	}
 
-	public class YieldInstruction { }
-	public class WaitForSeconds : YieldInstruction
-	{
-		internal float seconds;
-		public WaitForSeconds(float seconds) { this.seconds = seconds; }
-	}
 
 	public class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component>();
-		internal bool keepOnLoad;
 		bool _activeSelf = true;
 		Transform _transform;
 		public string tag = "Untagged";
@@ -149,7 +117,6 @@ namespace UnityEngine
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return _activeSelf; } }
 		public bool activeInHierarchy { get { return !destroyed && _activeSelf && (_transform.parent == null || _transform.parent.gameObject.activeInHierarchy); } }
-		public bool CompareTag(string t) { return tag == t; }
 
 		public void SetActive(bool value)
 		{
@@ -173,7 +140,6 @@ namespace UnityEngine
 		static bool Fits(Component c, Type t) { return !c.destroyed && t.IsInstanceOfType(c); }
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 		public Component GetComponent(Type t) { return components.FirstOrDefault(c => Fits(c, t)); }
-		public Component GetComponent(string t) { return components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == t); }
 		public T[] GetComponents<T>() { return components.Where(c => Fits(c, typeof(T))).Cast<T>().ToArray(); }
 		public T GetComponentInChildren<T>(bool includeInactive = false) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
@@ -199,10 +165,6 @@ namespace UnityEngine
 			if (!any && o == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + method + " has no receiver! (" + name + ")");
 		}
 		public void SendMessage(string method, SendMessageOptions o) { SendMessage(method, null, o); }
-		public void BroadcastMessage(string method, object value = null, SendMessageOptions o = SendMessageOptions.RequireReceiver)
-		{
-			foreach (var g in Engine.Subtree(this).Where(g => g.activeInHierarchy)) g.SendMessage(method, value, SendMessageOptions.DontRequireReceiver);
-		}
 
 		public static GameObject Find(string name)
 		{
@@ -214,14 +176,11 @@ namespace UnityEngine
 			}
 			return Engine.Live().FirstOrDefault(g => g.activeInHierarchy && g.name == name);
 		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
 			return Engine.Live().Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
 		}
 
 		internal string Path() { return _transform.parent == null ? name : _transform.parent.gameObject.Path() + "/" + name; }
-		internal void ReplaceTransform(Transform t) { _transform = t; }
 	}
 }

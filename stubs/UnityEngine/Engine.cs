@@ -129,7 +129,6 @@ namespace UnityEngine
 			Time.time += Time.deltaTime;
 			Time.timeSinceLevelLoad += Time.deltaTime;
 			Time.unscaledTime += dt;
-			Time.frameCount++;
 			Each("Update");
 			RunCoroutines();
 			foreach (var h in updateHooks.ToList()) h();
@@ -175,21 +174,20 @@ namespace UnityEngine
 			if (Step(c)) coroutines.Add(c);
 			return c;
 		}
-		internal static void StopCoroutines(MonoBehaviour owner) { foreach (var c in coroutines.Where(c => c.owner == owner)) c.stopped = true; }
 
 		// advances a coroutine to its next yield; false when it has ended
 		static bool Step(Coroutine c)
 		{
 			while (c.stack.Count > 0)
 			{
-				if (c.stopped || c.owner == null || !c.owner.gameObject.activeInHierarchy) return false;
+				if (c.owner == null || !c.owner.gameObject.activeInHierarchy) return false;
 				bool more;
 				try { more = c.stack.Peek().MoveNext(); }
 				catch (Exception ex) { LogException(ex); return false; }
 				if (!more) { c.stack.Pop(); continue; }
 				object y = c.stack.Peek().Current;
 				if (y is IEnumerator inner) { c.stack.Push(inner); continue; }
-				c.waitingFor = y is WaitForSeconds w ? (object)(Time.time + w.seconds) : y;
+				c.waitingFor = y;
 				return true;
 			}
 			return false;
@@ -199,11 +197,10 @@ namespace UnityEngine
 		{
 			foreach (var c in coroutines.ToList())
 			{
-				bool ready = c.waitingFor is float until ? Time.time >= until
-					: c.waitingFor is AsyncOperation op ? op.isDone
+				bool ready = c.waitingFor is AsyncOperation op ? op.isDone
 					: c.waitingFor is Coroutine other ? !coroutines.Contains(other)
 					: true;
-				if (c.stopped || c.owner == null) { coroutines.Remove(c); continue; }
+				if (c.owner == null) { coroutines.Remove(c); continue; }
 				if (ready && !Step(c)) coroutines.Remove(c);
 			}
 		}
@@ -324,7 +321,7 @@ namespace UnityEngine
 				foreach (var f in x.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					if (f.IsInitOnly || bookkeeping.Contains(f.Name) && x.Assembly == typeof(Engine).Assembly) continue;
-					if (script && x.Assembly != typeof(Engine).Assembly && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+					if (script && x.Assembly != typeof(Engine).Assembly && !f.IsPublic) continue;
 					if (f.IsNotSerialized) continue;
 					f.SetValue(to, CopyValue(f.GetValue(from), map));
 				}
@@ -367,7 +364,7 @@ namespace UnityEngine
 		public static void BuildScene(string name)
 		{
 			if (!builders.ContainsKey(name)) throw new ArgumentException("Scene '" + name + "' is not registered");
-			foreach (var g in RootObjects().Where(g => !g.keepOnLoad).ToList()) DestroyNow(g);
+			foreach (var g in RootObjects().ToList()) DestroyNow(g);
 			toDestroy.RemoveAll(d => d.obj.destroyed);
 			coroutines.RemoveAll(c => c.owner == null);
 			SceneManagement.SceneManager.active = new SceneManagement.Scene(name);
@@ -376,7 +373,7 @@ namespace UnityEngine
 			loading++;
 			try { builders[name](); }
 			finally { loading--; }
-			AwakeAll(objects.Skip(before).Where(g => g.transform.parent == null || !g.transform.parent.gameObject.keepOnLoad).ToList());
+			AwakeAll(objects.Skip(before).ToList());
 			AwakeAll(objects.ToList());
 		}
 

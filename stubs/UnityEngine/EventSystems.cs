@@ -15,11 +15,11 @@ namespace UnityEngine.EventSystems
 	public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
 	public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
 
-	public class BaseEventData { public bool used; public void Use() { used = true; } }
+	public class BaseEventData { }
 	public class PointerEventData : BaseEventData
 	{
 		public Vector2 position;
-		public GameObject pointerEnter, pointerPress;
+		public GameObject pointerPress;
 	}
 
 	// Host helper: kind is down, up, enter, exit or click. As Unity's event system does, down/up/click go to the
@@ -31,7 +31,7 @@ namespace UnityEngine.EventSystems
 		public static bool Send(GameObject g, string kind, Vector2 position = default(Vector2))
 		{
 			if (!kinds.Contains(kind)) throw new System.ArgumentException("pointer event kind: " + kind);
-			var data = new PointerEventData { position = position, pointerEnter = g, pointerPress = g };
+			var data = new PointerEventData { position = position, pointerPress = g };
 			bool bubble = kind != "enter" && kind != "exit", any = false;
 			for (Transform t = g.transform; t != null && !(any && bubble); t = t.parent)
 				foreach (var c in t.gameObject.GetComponents<IEventSystemHandler>())

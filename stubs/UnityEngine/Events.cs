@@ -14,9 +14,6 @@ namespace UnityEngine.Events
 		[NonSerialized] List<Delegate> calls;
 		protected List<Delegate> Calls { get { return calls ?? (calls = new List<Delegate>()); } }
 		protected void Add(Delegate d) { Calls.Add(d); }
-		protected void Remove(Delegate d) { Calls.Remove(d); }
-		public void RemoveAllListeners() { Calls.Clear(); }
-		public int GetListenerCount() { return Calls.Count; }
 		protected void InvokeAll(Action<Delegate> call) { foreach (var d in Calls.ToArray()) call(d); }
 	}
 
@@ -24,7 +21,6 @@ namespace UnityEngine.Events
 	public class UnityEvent : UnityEventBase
 	{
 		public void AddListener(UnityAction call) { Add(call); }
-		public void RemoveListener(UnityAction call) { Remove(call); }
 		public void Invoke() { InvokeAll(d => ((UnityAction)d)()); }
 	}
 
@@ -32,7 +28,6 @@ namespace UnityEngine.Events
 	public class UnityEvent<T0> : UnityEventBase
 	{
 		public void AddListener(UnityAction<T0> call) { Add(call); }
-		public void RemoveListener(UnityAction<T0> call) { Remove(call); }
 		public void Invoke(T0 arg0) { InvokeAll(d => ((UnityAction<T0>)d)(arg0)); }
 	}
 }

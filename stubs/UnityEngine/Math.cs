@@ -165,7 +165,6 @@ namespace UnityEngine
         public const float Rad2Deg = 57.29578f;
 
         public static float Abs(float f) => System.Math.Abs(f);
-        public static int Abs(int i) => System.Math.Abs(i);
         public static float Atan2(float y, float x) => (float)System.Math.Atan2(y, x);
         public static int CeilToInt(float f) => (int)System.Math.Ceiling(f);
         public static int FloorToInt(float f) => (int)System.Math.Floor(f);

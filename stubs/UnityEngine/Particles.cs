@@ -31,7 +31,6 @@ namespace UnityEngine
 				ps.playCount++;
 			}
 		}
-		public void Stop(bool withChildren = true) { foreach (var ps in Systems(withChildren)) ps.playing = false; }
 
 		ParticleSystem[] Systems(bool withChildren) { return withChildren ? GetComponentsInChildren<ParticleSystem>(true) : new[] { this }; }
 	}

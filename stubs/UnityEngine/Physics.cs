@@ -20,7 +20,6 @@ namespace UnityEngine
 	static class PhysMath
 	{
 		internal static float At(Vector3 v, int i) { return i == 0 ? v.x : i == 1 ? v.y : v.z; }
-		internal static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 		internal static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
 		internal static Vector3 Clamp(Vector3 p, Bounds b)
 		{
@@ -150,11 +149,11 @@ namespace UnityEngine
 
 	public class ConstantForce : Behaviour
 	{
-		public Vector3 force, relativeForce, torque, relativeTorque;
+		public Vector3 force, relativeForce, torque;
 		internal void Apply(Rigidbody rb)
 		{
 			rb.AddForce(force); rb.AddRelativeForce(relativeForce);
-			rb.AddTorque(torque); rb.AddRelativeTorque(relativeTorque);
+			rb.AddTorque(torque);
 		}
 	}
 
@@ -229,28 +228,13 @@ namespace UnityEngine
 
 	// ---------------- joints ----------------
 	public struct JointSpring { public float spring, damper, targetPosition; }
-	public struct JointMotor { public float targetVelocity, force; public bool freeSpin; }
+	public struct JointMotor { public float targetVelocity, force; }
 
 	public class Joint : Component
 	{
-		Rigidbody _connectedBody;
-		Quaternion rest;
-		bool hasRest;
+		public Rigidbody connectedBody;
 		public Vector3 anchor;
 		public Vector3 axis = Vector3.forward; // Unity's default is x; the hinges of this 2.5D game turn about z
-		// setting it (even to the same body) takes the present pose as the joint's rest pose, as Unity does
-		public Rigidbody connectedBody { get { return _connectedBody; } set { _connectedBody = value; rest = Relative(); hasRest = true; } }
-		Quaternion Relative() { return _connectedBody != null ? Quaternion.Inverse(_connectedBody.rotation) * transform.rotation : transform.rotation; }
-		// turn of this body about the axis since the rest pose, relative to the connected body (or the world), -180..180
-		internal float Angle()
-		{
-			if (!hasRest) { rest = Relative(); hasRest = true; }
-			Quaternion d = Quaternion.Inverse(rest) * Relative();
-			float deg = 2f * Mathf.Atan2(PhysMath.Dot(new Vector3(d.x, d.y, d.z), axis.normalized), d.w) * Mathf.Rad2Deg;
-			deg %= 360f;
-			return deg > 180f ? deg - 360f : deg < -180f ? deg + 360f : deg;
-		}
-		internal override void EngineFixedStep(float dt) { if (!hasRest) { rest = Relative(); hasRest = true; } }
 	}
 
 	public class HingeJoint : Joint
@@ -258,11 +242,9 @@ namespace UnityEngine
 		public bool useSpring, useLimits, useMotor;
 		public JointSpring spring;
 		public JointMotor motor;
-		public float angle { get { return Angle(); } }
 		// a motor turns its body about the hinge at targetVelocity degrees per second (the spring and limits are not solved)
 		internal override void EngineFixedStep(float dt)
 		{
-			base.EngineFixedStep(dt);
 			var rb = GetComponent<Rigidbody>();
 			if (!useMotor || motor.targetVelocity == 0 || rb == null || rb.isKinematic) return;
 			transform.RotateAround(transform.TransformPoint(anchor), transform.TransformDirection(axis), motor.targetVelocity * dt);
@@ -278,7 +260,6 @@ namespace UnityEngine
 		[NonSerialized] bool hasHome;   // a copy finds its own
 		internal override void EngineFixedStep(float dt)
 		{
-			base.EngineFixedStep(dt);
 			var rb = GetComponent<Rigidbody>();
 			if (rb == null) return;
 			if (!hasHome) { home = rb.position; hasHome = true; }
@@ -289,7 +270,7 @@ namespace UnityEngine
 	// ---------------- contacts and queries ----------------
 	public struct ContactPoint
 	{
-		public Collider thisCollider, otherCollider;
+		public Collider otherCollider;
 		public Vector3 point;
 	}
 
@@ -301,22 +282,16 @@ namespace UnityEngine
 		public Collider collider { get { return other; } }
 		public Rigidbody rigidbody { get { return other.attachedRigidbody; } }
 		public GameObject gameObject { get { var rb = rigidbody; return rb != null ? rb.gameObject : other.gameObject; } }
-		public Transform transform { get { return gameObject.transform; } }
 		public Vector3 relativeVelocity { get { return relative; } }
 		public ContactPoint[] contacts { get { return points; } }
 	}
 
-	public struct RaycastHit
-	{
-		public Collider collider;
-		public Vector3 point;
-	}
+	public struct RaycastHit { }
 
 	public struct RaycastHit2D
 	{
 		public Collider2D collider;
 		public Vector2 point;
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
 		public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
 	}
 
@@ -381,7 +356,7 @@ namespace UnityEngine
 		static Vector3 Velocity(Collider c) { var rb = c.attachedRigidbody; return rb != null ? rb.velocity : Vector3.zero; }
 		static Collision Make(Collider self, Collider other, Vector3 relative, bool enter)
 		{
-			var point = new ContactPoint { thisCollider = self, otherCollider = other, point = PhysMath.Clamp(other.bounds.center, self.bounds) };
+			var point = new ContactPoint { otherCollider = other, point = PhysMath.Clamp(other.bounds.center, self.bounds) };
 			return new Collision { other = other, relative = relative, points = enter ? new[] { point } : new ContactPoint[0] };
 		}
 		static void Send(Collider c, string message, object arg)

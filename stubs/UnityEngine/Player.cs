@@ -12,9 +12,8 @@ namespace UnityEngine
 		public static float deltaTime, unscaledDeltaTime, time, unscaledTime, timeSinceLevelLoad, fixedTime;
 		public static float fixedDeltaTime = 0.02f;
 		public static float timeScale = 1f;
-		public static int frameCount;
 		internal static bool inFixedStep;
-		internal static void Reset() { deltaTime = unscaledDeltaTime = time = unscaledTime = timeSinceLevelLoad = fixedTime = 0; timeScale = 1; frameCount = 0; }
+		internal static void Reset() { deltaTime = unscaledDeltaTime = time = unscaledTime = timeSinceLevelLoad = fixedTime = 0; timeScale = 1; }
 	}
 
 	public enum KeyCode
@@ -32,20 +31,17 @@ namespace UnityEngine
 		public Vector2 position;
 		public Vector2 deltaPosition;
 		public TouchPhase phase;
-		public int tapCount;
 	}
 
 	public static class Input
 	{
-		static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+		static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
 		static readonly List<Touch> touchList = new List<Touch>();
 		static bool mouseHeld, mouseDown, mouseUp;
 		public static Vector3 mousePosition;
-		public static bool multiTouchEnabled = true;
 
 		public static bool GetKey(KeyCode k) { return held.Contains(k); }
 		public static bool GetKeyDown(KeyCode k) { return down.Contains(k); }
-		public static bool GetKeyUp(KeyCode k) { return up.Contains(k); }
 		public static bool GetMouseButton(int b) { return b == 0 && mouseHeld; }
 		public static bool GetMouseButtonDown(int b) { return b == 0 && mouseDown; }
 		public static bool GetMouseButtonUp(int b) { return b == 0 && mouseUp; }
@@ -61,16 +57,16 @@ namespace UnityEngine
 
 		// ---- what the host feeds in ----
 		public static void KeyDown(KeyCode k) { if (held.Add(k)) down.Add(k); }
-		public static void KeyUp(KeyCode k) { if (held.Remove(k)) up.Add(k); }
+		public static void KeyUp(KeyCode k) { held.Remove(k); }
 		/// <summary>A touch of one finger in this frame; it stays (stationary) until it ends.</summary>
 		public static void SetTouch(int finger, Vector2 position, TouchPhase phase)
 		{
 			int i = touchList.FindIndex(t => t.fingerId == finger);
-			var touch = new Touch { fingerId = finger, position = position, phase = phase, tapCount = 1 };
+			var touch = new Touch { fingerId = finger, position = position, phase = phase };
 			if (i >= 0) { touch.deltaPosition = position - touchList[i].position; touchList[i] = touch; }
 			else touchList.Add(touch);
 		}
-		/// <summary>The mouse at a screen point, pressed, dragged or released; sends OnMouseDown/Drag/Up to the collider under it.</summary>
+		/// <summary>The mouse at a screen point, pressed, dragged or released; sends OnMouseDown/Drag/Up to the colliders under it.</summary>
 		public static void Mouse(Vector2 position, string action)
 		{
 			mousePosition = position;
@@ -80,11 +76,11 @@ namespace UnityEngine
 		}
 		internal static void EndFrame()
 		{
-			down.Clear(); up.Clear(); mouseDown = mouseUp = false;
+			down.Clear(); mouseDown = mouseUp = false;
 			touchList.RemoveAll(t => t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled);
 			for (int i = 0; i < touchList.Count; i++) { var t = touchList[i]; t.phase = TouchPhase.Stationary; t.deltaPosition = Vector2.zero; touchList[i] = t; }
 		}
-		internal static void Reset() { held.Clear(); down.Clear(); up.Clear(); touchList.Clear(); mouseHeld = mouseDown = mouseUp = false; }
+		internal static void Reset() { held.Clear(); down.Clear(); touchList.Clear(); mouseHeld = mouseDown = mouseUp = false; }
 	}
 
 	/// <summary>Hands the mouse to the nearest 3D and, separately, the nearest 2D collider under it, as Unity's OnMouseDown/OnMouseDrag/OnMouseUp.</summary>
@@ -125,10 +121,8 @@ namespace UnityEngine
 	public static class Screen
 	{
 		public static int width = 1920, height = 1080;
-		public static int sleepTimeout;
 	}
 
-	public static class SleepTimeout { public const int NeverSleep = -1, SystemSetting = -2; }
 
 	public enum RuntimePlatform { LinuxPlayer, WindowsPlayer, OSXPlayer, IPhonePlayer, Android, WebGLPlayer, LinuxEditor }
 
@@ -136,7 +130,6 @@ namespace UnityEngine
 	{
 		public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
 		public static bool isEditor = false;
-		public static int targetFrameRate = -1;
 		public static string lastOpenedURL;
 		public static bool isQuitting;
 		public static void OpenURL(string url) { lastOpenedURL = url; Console.WriteLine("[Application] open " + url); }
@@ -158,7 +151,6 @@ namespace UnityEngine
 		public static void LogError(object message) { Console.WriteLine(message); }
 		public static void LogException(Exception e) { Engine.LogException(e); }
 		public static void Break() { Console.WriteLine("[Debug] Break"); }
-		public static void DrawLine(Vector3 a, Vector3 b, Color c = default(Color)) { }
 	}
 
 	public enum CursorMode { Auto, ForceSoftware }
@@ -166,7 +158,6 @@ namespace UnityEngine
 	public static class Cursor
 	{
 		public static Texture2D current;
-		public static bool visible = true;
 		public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode mode)
 		{
 			if (texture != current) Console.WriteLine("[Cursor] " + (texture != null ? texture.name : "none"));
@@ -179,7 +170,6 @@ namespace UnityEngine
 		public bool orthographic = true;
 		public float orthographicSize = 5f;
 		public float fieldOfView = 60f;
-		public Color backgroundColor;
 
 		public static Camera main
 		{
@@ -194,11 +184,6 @@ namespace UnityEngine
 		{
 			Vector3 local = new Vector3((s.x / Screen.width - 0.5f) * 2 * orthographicSize * aspect, (s.y / Screen.height - 0.5f) * 2 * orthographicSize, s.z);
 			return transform.position + transform.rotation * local;
-		}
-		public Vector3 WorldToScreenPoint(Vector3 w)
-		{
-			Vector3 local = Quaternion.Inverse(transform.rotation) * (w - transform.position);
-			return new Vector3((local.x / (2 * orthographicSize * aspect) + 0.5f) * Screen.width, (local.y / (2 * orthographicSize) + 0.5f) * Screen.height, local.z);
 		}
 	}
 
@@ -228,26 +213,18 @@ namespace UnityEngine
 			System.IO.File.WriteAllLines(File, lines);
 		}
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { Values.Remove(key); }
 		public static void DeleteAll() { Values.Clear(); }
 		public static void SetInt(string key, int v) { Values[key] = v; }
-		public static void SetFloat(string key, float v) { Values[key] = v; }
 		public static void SetString(string key, string v) { Values[key] = v; }
 		public static int GetInt(string key, int d = 0) { return Values.TryGetValue(key, out var v) && v is int i ? i : d; }
-		public static float GetFloat(string key, float d = 0) { return Values.TryGetValue(key, out var v) && v is float f ? f : d; }
 		public static string GetString(string key, string d = "") { return Values.TryGetValue(key, out var v) && v is string s ? s : d; }
 		/// <summary>What is kept now, for the host's `prefs` command.</summary>
 		public static IEnumerable<KeyValuePair<string, object>> All() { return Values.OrderBy(kv => kv.Key); }
 	}
 
-	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string t) { } }
 	[AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute(string t) { } }
-	[AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float a, float b) { } }
-	[AttributeUsage(AttributeTargets.Field)] public class TextAreaAttribute : Attribute { }
-	[AttributeUsage(AttributeTargets.Class)] public class RequireComponent : Attribute { public RequireComponent(Type t) { } }
-	[AttributeUsage(AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
 }
 
 namespace UnityEngine.SceneManagement
@@ -264,7 +241,6 @@ namespace UnityEngine.SceneManagement
 		internal static Scene active = new Scene("");
 		public static Scene GetActiveScene() { return active; }
 		public static void LoadScene(string name) { Engine.pendingScene = name; }
-		public static void LoadScene(int index) { throw new NotSupportedException("scenes are loaded by name here"); }
 		public static AsyncOperation LoadSceneAsync(string name)
 		{
 			var op = new AsyncOperation(name);
@@ -277,7 +253,7 @@ namespace UnityEngine.SceneManagement
 namespace UnityEngine
 {
 	/// <summary>A scene loading in the background: progress climbs to 0.9 and stops there until activation is allowed.</summary>
-	public class AsyncOperation : YieldInstruction
+	public class AsyncOperation
 	{
 		readonly string scene;
 		public float progress;

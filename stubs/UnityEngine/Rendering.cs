@@ -57,9 +57,8 @@ namespace UnityEngine
 	{
 		public Shader shader;
 		public Color color = Color.white;
-		public Texture mainTexture;
 		public Material(Shader shader) { this.shader = shader; name = shader != null ? shader.name : ""; }
-		public Material(Material source) { shader = source.shader; color = source.color; mainTexture = source.mainTexture; name = source.name; }
+		public Material(Material source) { shader = source.shader; color = source.color; name = source.name; }
 	}
 
 	public class Mesh : Object
@@ -67,11 +66,6 @@ namespace UnityEngine
 		public Vector3[] vertices = new Vector3[0];
 		public Color[] colors = new Color[0];
 		public int vertexCount { get { return vertices.Length; } }
-		public Color32[] colors32
-		{
-			get { return Array.ConvertAll(colors, c => (Color32)c); }
-			set { colors = Array.ConvertAll(value, c => (Color)c); }
-		}
 		public Bounds bounds
 		{
 			get
@@ -122,8 +116,6 @@ namespace UnityEngine
 			}
 			set { sharedMaterial = value; instanced = true; }
 		}
-		public Material[] materials { get { return new[] { material }; } set { material = value.Length > 0 ? value[0] : null; } }
-		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
 
 		// the box this renderer covers in its own transform's space
 		internal virtual Bounds LocalBounds() { return new Bounds(Vector3.zero, Vector3.zero); }
@@ -159,7 +151,6 @@ namespace UnityEngine
 	{
 		public Sprite sprite;
 		public Color color = Color.white;
-		public bool flipX, flipY;
 		Vector2 _size;
 		SpriteDrawMode _drawMode;
 
@@ -184,8 +175,6 @@ namespace UnityEngine
 				Vector2 piv = new Vector2(sprite.pivot.x / sprite.rect.width, sprite.pivot.y / sprite.rect.height);
 				b = new Bounds(new Vector3((0.5f - piv.x) * _size.x, (0.5f - piv.y) * _size.y, 0), new Vector3(_size.x, _size.y, 0));
 			}
-			if (flipX) b.center = new Vector3(-b.center.x, b.center.y, b.center.z);
-			if (flipY) b.center = new Vector3(b.center.x, -b.center.y, b.center.z);
 			return b;
 		}
 	}
@@ -204,7 +193,6 @@ namespace UnityEngine
 		public Vector3 GetPosition(int index) { return positions[index]; }
 		// as Unity's: sets as many positions as the array holds, within positionCount
 		public void SetPositions(Vector3[] ps) { Array.Copy(ps, positions, Math.Min(ps.Length, positions.Length)); }
-		public int GetPositions(Vector3[] ps) { int n = Math.Min(ps.Length, positions.Length); Array.Copy(positions, ps, n); return n; }
 	}
 }
 

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum Space { World, Self }
 
 	public class Transform : Component, IEnumerable
 	{
@@ -19,13 +18,7 @@ namespace UnityEngine
 		public Transform root { get { return _parent == null ? this : _parent.root; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int i) { return children[i]; }
-		public int GetSiblingIndex() { return _parent == null ? 0 : _parent.children.IndexOf(this); }
-		public void SetSiblingIndex(int i) { if (_parent != null) { _parent.children.Remove(this); _parent.children.Insert(System.Math.Min(i, _parent.children.Count), this); } }
-		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-		public void SetAsFirstSibling() { SetSiblingIndex(0); }
-		public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t._parent) if (t == p) return true; return false; }
 
-		public void SetParent(Transform p) { SetParent(p, true); }
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
 			Vector3 pos = position, scale = lossyScale;
@@ -59,9 +52,6 @@ namespace UnityEngine
 		public Vector3 lossyScale { get { return _parent == null ? localScale : Vector3.Scale(_parent.lossyScale, localScale); } }
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
 		public Vector3 TransformPoint(Vector3 p)
 		{
@@ -76,21 +66,7 @@ namespace UnityEngine
 			return new Vector3(Div(v.x, localScale.x), Div(v.y, localScale.y), Div(v.z, localScale.z));
 		}
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
-		public void Translate(Vector3 v, Space space = Space.Self) { position += space == Space.Self ? rotation * v : v; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-		public void Rotate(Vector3 euler, Space space = Space.Self)
-		{
-			Quaternion q = Quaternion.Euler(euler);
-			if (space == Space.Self) localRotation = localRotation * q; else rotation = q * rotation;
-		}
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-		public void Rotate(Vector3 axis, float angle, Space space = Space.Self)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			if (space == Space.Self) localRotation = localRotation * q; else rotation = q * rotation;
-		}
 		public void RotateAround(Vector3 point, Vector3 axis, float angle)
 		{
 			Quaternion q = Quaternion.AngleAxis(angle, axis);

@@ -44,14 +44,11 @@ namespace UnityEngine
 		}
 	}
 
-	// Rect in Math.cs has no size yet; an instance member added there later takes precedence over this.
 	public class CanvasRenderer : Component
 	{
 		Material material;
 		Texture texture;
 		public void SetMaterial(Material material, Texture texture) { this.material = material; this.texture = texture; }
-		public Material GetMaterial() { return material; }
-		public Texture GetTexture() { return texture; }
 	}
 }
 
@@ -98,19 +95,15 @@ namespace UnityEngine.UI
 	{
 		[Serializable] public class SliderEvent : UnityEvent<float> { }
 		float min, max = 1f, val;
-		bool whole;
 		public SliderEvent onValueChanged { get; set; } = new SliderEvent();
 
 		public float minValue { get { return min; } set { if (min != value) { min = value; Set(val, true); } } }
 		public float maxValue { get { return max; } set { if (max != value) { max = value; Set(val, true); } } }
-		public bool wholeNumbers { get { return whole; } set { if (whole != value) { whole = value; Set(val, true); } } }
-		public virtual float value { get { return whole ? Mathf.Round(val) : val; } set { Set(value, true); } }
-		public void SetValueWithoutNotify(float input) { Set(input, false); }
+		public virtual float value { get { return val; } set { Set(value, true); } }
 
 		protected virtual void Set(float input, bool sendCallback)
 		{
 			float v = Mathf.Clamp(input, min, max);
-			if (whole) v = Mathf.Round(v);
 			if (val == v) return;
 			val = v;
 			if (sendCallback) onValueChanged.Invoke(v);
@@ -123,7 +116,6 @@ namespace UnityEngine.UI
 		bool on;
 		public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
 		public bool isOn { get { return on; } set { Set(value, true); } }
-		public void SetIsOnWithoutNotify(bool value) { Set(value, false); }
 
 		void Set(bool value, bool sendCallback)
 		{
@@ -140,10 +132,8 @@ namespace UnityEngine.UI
 	public class InputField : Selectable
 	{
 		[Serializable] public class OnChangeEvent : UnityEvent<string> { }
-		[Serializable] public class SubmitEvent : UnityEvent<string> { }
 		string txt = "";
 		public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
-		public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
 
 		public string text
 		{
