@@ -109,7 +109,7 @@ namespace UnityEngine
 					pressed[k] = Under(Input.mousePosition, k == 1);
 					if (pressed[k] != null) pressed[k].SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
 				}
-				else if (pressed[k] != null && !pressed[k].destroyed)
+				else if (pressed[k] != null)
 				{
 					pressed[k].SendMessage(action == "up" ? "OnMouseUp" : "OnMouseDrag", SendMessageOptions.DontRequireReceiver);
 					if (action == "up") pressed[k] = null;

@@ -97,16 +97,16 @@ namespace UnityEngine.UI
 		float min, max = 1f, val;
 		public SliderEvent onValueChanged { get; set; } = new SliderEvent();
 
-		public float minValue { get { return min; } set { if (min != value) { min = value; Set(val, true); } } }
-		public float maxValue { get { return max; } set { if (max != value) { max = value; Set(val, true); } } }
-		public virtual float value { get { return val; } set { Set(value, true); } }
+		public float minValue { get { return min; } set { if (min != value) { min = value; Set(val); } } }
+		public float maxValue { get { return max; } set { if (max != value) { max = value; Set(val); } } }
+		public virtual float value { get { return val; } set { Set(value); } }
 
-		protected virtual void Set(float input, bool sendCallback)
+		protected virtual void Set(float input)
 		{
 			float v = Mathf.Clamp(input, min, max);
 			if (val == v) return;
 			val = v;
-			if (sendCallback) onValueChanged.Invoke(v);
+			onValueChanged.Invoke(v);
 		}
 	}
 
@@ -115,13 +115,15 @@ namespace UnityEngine.UI
 		[Serializable] public class ToggleEvent : UnityEvent<bool> { }
 		bool on;
 		public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
-		public bool isOn { get { return on; } set { Set(value, true); } }
-
-		void Set(bool value, bool sendCallback)
+		public bool isOn
 		{
-			if (on == value) return;
-			on = value;
-			if (sendCallback) onValueChanged.Invoke(on);
+			get { return on; }
+			set
+			{
+				if (on == value) return;
+				on = value;
+				onValueChanged.Invoke(on);
+			}
 		}
 		public virtual void OnPointerClick(PointerEventData eventData)
 		{
