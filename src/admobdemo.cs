@@ -34,9 +34,7 @@ public class admobdemo : MonoBehaviour
         // a shared Instance, so subscribing again would fire each callback more than once.
         if (!handlers_nacitane)
         {
-            interstitial = new InterstitialAd(interstitial_id);
             rewardBasedVideo = RewardBasedVideoAd.Instance;
-            interstitial.OnAdClosed += HandleInterstitialClosed;
         }
 
 
@@ -48,9 +46,12 @@ public class admobdemo : MonoBehaviour
             handlers_nacitane = true;
         }
 
-        // Each scene start removes any banner and hides the interstitial overlay.
+        // Each scene start removes any banner and hides the interstitial overlay. A destroyed
+        // interstitial can't load again, so a new one takes its place.
         znic_banner();
         znic_interstitial();
+        interstitial = new InterstitialAd(interstitial_id);
+        interstitial.OnAdClosed += HandleInterstitialClosed;
         nacitaj_rewarded();
 
         nacitaj_reklamu();
@@ -167,12 +168,14 @@ public class admobdemo : MonoBehaviour
     }
 
     /// <summary>
-    /// Closing hides the overlay and asks for the next interstitial.
+    /// Closing hides the overlay and asks for the next interstitial, on a new ad object.
     /// </summary>
     public void HandleInterstitialClosed(object sender, System.EventArgs args)
     {
         zakrytie_reklama.SetActive(false);
         interstitial.Destroy();
+        interstitial = new InterstitialAd(interstitial_id);
+        interstitial.OnAdClosed += HandleInterstitialClosed;
         nacitaj_reklamu();
     }
 

@@ -178,6 +178,8 @@ namespace Tests
 			Assert.Equal(shown, Out.Contains("[Ads] interstitial shown"));
 			Assert.False(On("Canvas_singleton/zakrytie_reklama"));
 			Assert.True(admobdemo.interstitial.IsLoaded());
+			Do("send \"Main Camera\" back_btn_click", "run 1", "send \"Main Camera\" play_btn_click", "run 1");   // the next one after a close
+			Assert.Equal(shown ? 2 : 0, Out.Split("[Ads] interstitial shown").Length - 1);
 		}
 
 		[Fact]

@@ -32,15 +32,16 @@ namespace GoogleMobileAds.Api
 		public bool IsDestroyed { get; protected set; }
 		public event EventHandler<EventArgs> OnAdLoaded, OnAdClosed;
 
+		// a destroyed ad is released for good: it loads nothing
 		protected void Load(AdRequest request, string adUnitId)
 		{
+			if (IsDestroyed) return;
 			if (request == null || string.IsNullOrEmpty(adUnitId))
 			{
 				loaded = false;
 				return;
 			}
 			loaded = true;
-			IsDestroyed = false;
 			OnAdLoaded?.Invoke(this, EventArgs.Empty);
 		}
 		protected void Closed() { OnAdClosed?.Invoke(this, EventArgs.Empty); }
@@ -75,7 +76,7 @@ namespace GoogleMobileAds.Api
 			Console.WriteLine("[Ads] interstitial shown");
 			Closed();
 		}
-		// frees the loaded ad; a later LoadAd loads a new one
+		// frees the ad; a new InterstitialAd is needed for the next one
 		public void Destroy() { loaded = false; IsDestroyed = true; }
 	}
 
