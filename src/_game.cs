@@ -55,14 +55,15 @@ public class _game : MonoBehaviour
         zakrytie = GameObject.Find("Canvas_zakrytie").transform.Find("zakrytie").GetComponent<RectTransform>();
         zakrytie.gameObject.SetActive(true);
 
+        // The loading scene starts loading now, so a restart during the fade-in finds it.
+        StartCoroutine(AsynchronousLoad("_scene_medzi"));
+
         LeanTween.alpha(zakrytie, 1f, 0);
         LeanTween.alpha(zakrytie, 0f, 2).setDelay(0.2f).setOnComplete(() =>
         {
             zakrytie.gameObject.SetActive(false);
 
             zahraj_melodiu2();
-
-            StartCoroutine(AsynchronousLoad("_scene_medzi"));
 
             options_menu.gameObject.SetActive(false);
             failed.gameObject.SetActive(false);

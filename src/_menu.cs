@@ -509,8 +509,12 @@ public class _menu : MonoBehaviour {
 			levelky_prid();
 		});
 		
-		// Totals are recomputed before saving and redrawing the hero unlock state.
+		// Totals are recomputed before saving and redrawing the hero unlock state; a hero still
+		// locked (as nastav_hviezdy_hero shows it) gives way to the one saved before.
 		spocitaj_score(); //aby sa nenapocital novy typ ktory neni odomknuty
+		if (stars < (typ - 1) * 12 && ! PlayerPrefs.HasKey("no_ads")) {
+			typ = PlayerPrefs.GetInt("typ");
+		}
 		move_controller_script.nastav_typ();
 		nastav_sipky_hero();
 		uloz_hru();

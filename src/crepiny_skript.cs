@@ -33,10 +33,9 @@ public class crepiny_skript : MonoBehaviour
 
 
 
-        // The loop is inclusive, so it makes pocet_crepin + 1 shards. Defaults 0..360 with 4 give
-        // 0, 90, 180, 270 and 360, and the first and last point the same way.
+        // The loop makes pocet_crepin shards. Defaults 0..360 with 4 give 0, 90, 180 and 270.
         float rozdiel = (max_uhol-min_uhol) / pocet_crepin;
-        for (int i = 0; i <= pocet_crepin; i++)
+        for (int i = 0; i < pocet_crepin; i++)
         {
             float myangle = min_uhol + i * rozdiel;
 

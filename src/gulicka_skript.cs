@@ -22,6 +22,7 @@ public class gulicka_skript : MonoBehaviour {
 				contact.otherCollider.GetComponent<Rigidbody>().AddForce(new Vector3(1500, 0, 0));
 				mcs.odpadni = true;
 				enabled = false;
+				break;
 				}// if
 			}// foreach
 		}// *** OnCollisionEnter ***

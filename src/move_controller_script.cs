@@ -27,6 +27,8 @@ public class move_controller_script : MonoBehaviour {
 	public bool odpadni;
 
 	private bool btn02_released = true;
+	// the up key pressed in Update, kept for the next FixedUpdate, which may not run every frame
+	private bool hore_stlacene;
 
 
 	public static bool padanie;
@@ -312,6 +314,9 @@ public class move_controller_script : MonoBehaviour {
 			
 		}
 	
+		if (Input.GetKeyDown (KeyCode.UpArrow)) {
+			hore_stlacene = true;
+		}
 		if (mrtvy == true) {
 			cap.enabled = false;
 			if (anim.enabled == true) {
@@ -479,7 +484,7 @@ public class move_controller_script : MonoBehaviour {
 			}
 
 
-			if (Input.GetKeyDown (KeyCode.UpArrow) || ovladanie.btn02_down) {
+			if (hore_stlacene || ovladanie.btn02_down) {
 
 				if (hlava.GetComponent<dotyk_koncatina> ().dotyk == true) {
 
@@ -500,6 +505,7 @@ public class move_controller_script : MonoBehaviour {
 
 
 		}
+		hore_stlacene = false;
 	
 		// Hanging was released but nothing is held yet. goto_idle must wait here, because calling
 		// it at once would pull the body toward idle while it is still low. naspatovnik stops this

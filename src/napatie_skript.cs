@@ -109,6 +109,7 @@ public class napatie_skript : MonoBehaviour {
             // && binds tighter than ||, so urvi alone tears the limb even without stretch or
             // piston contact.
             if (napatie_mod > max_head / sila_napatia && dotyk_vrch_piest() || urvi) {
+                // The head plays its sounds here, while still alive; znic_joint leaves them out.
                 zahraj_zvuky();
                 mcs.odpadni = true;
                 mcs.mrtvy = true;
@@ -310,8 +311,8 @@ public class napatie_skript : MonoBehaviour {
     /// then movement and life are re-evaluated.
     /// </summary>
     void znic_joint() {
-        // Sounds play here as well as in the head branch, so a torn head plays them twice.
-        zahraj_zvuky();
+        if (this.gameObject != head)
+            zahraj_zvuky();
 
         if (guts != null) {
             guts.gameObject.SetActive(true);

@@ -121,9 +121,9 @@ namespace Tests
 			Start("level001");
 			Do("run 0.02");
 			var shards = InBordel("crepina(Clone)");
-			Assert.Equal(5, shards.Length);
+			Assert.Equal(4, shards.Length);
 			var angles = shards.Select(s => s.GetComponent<Rigidbody>().velocity).Select(v => Mathf.Round(Mathf.Atan2(v.y, v.x) * Mathf.Rad2Deg)).OrderBy(a => a);
-			Assert.Equal(new float[] { -90, 0, 0, 90, 180 }, angles);
+			Assert.Equal(new float[] { -90, 0, 90, 180 }, angles);
 			Assert.Null(Find("vaza/crepiny/crepina"));
 			Assert.True(Get<AudioSource>("crepiny/gramec/crash01").isPlaying || Get<AudioSource>("crepiny/gramec/crash02").isPlaying);
 			Do("run 7.1");

@@ -200,6 +200,9 @@ namespace Tests
 			Assert.All(limbs, l => Assert.EndsWith("_typ2", l.GetComponent<SpriteRenderer>().sprite.name));
 			Assert.Equal(0f, Pos("Canvas/levelky").y);
 			Assert.Equal(1200f, Pos("Canvas/hero_menu").y);
+			Do(Cam + "hero_btn_click", "run 2", Cam + "next_hero", Cam + "back_btn_hero_click", "run 1");   // back on the locked type 3
+			Assert.Equal(2, PlayerPrefs.GetInt("typ"));
+			Assert.All(limbs, l => Assert.EndsWith("_typ2", l.GetComponent<SpriteRenderer>().sprite.name));
 			Assert.Empty(Engine.errors);
 		}
 

@@ -156,6 +156,9 @@ namespace Tests
 			Assert.Equal("<sprite=3>4", Text("Canvas/zivoty_txt"));
 			Do("run 3", "key R", "run 0.5");
 			Assert.Equal("_scene_medzi", Scene());
+			while (Scene() != "level001") Do("run 0.1");
+			Do("key R", "run 0.6");                  // during the level's fade-in
+			Assert.Equal("_scene_medzi", Scene());
 			Do("run 5", "run 3", "send " + Cam + " continue_btn_click", "run 5");
 			Assert.Equal("_menu", Scene());
 			Assert.Equal(0, Local("Canvas/levelky").y);
