@@ -141,7 +141,11 @@ public class obdlznik_selector_skript : MonoBehaviour {
             obdlznik.localScale = new Vector3(sizeX_obdlznik, sizeY_obdlznik, 1) * 3.12f; // uprava pre zakrytie celeho objektu cervenym obdlznikom
 
             // obdlznik2 is aligned with the rectangle before reparenting; SetParent with
-            // worldPositionStays true then keeps every child where it is on screen.
+            // worldPositionStays true then keeps every child where it is on screen. Several objects
+            // are framed by axis-aligned bounds, so the rectangle drops an earlier turn.
+            if (!iba_jeden) {
+                obdlznik.rotation = Quaternion.Euler(0, 0, 0);
+            }
             obdlznik2.position = obdlznik.position;
             obdlznik2.rotation = obdlznik.rotation;
             // Runs backwards because each SetParent removes a child from transformator and shifts
@@ -192,7 +196,7 @@ public class obdlznik_selector_skript : MonoBehaviour {
         delete_btn.SetActive(ukaz_delete_btn);
         ikona_copy.gameObject.SetActive(ukaz_copy_btn);
         ikona_delete.gameObject.SetActive(ukaz_delete_btn);
-        if (cislo_properties == 1 && properties01_ukazane == false) { LeanTween.moveX(properties01.GetComponent<RectTransform>(), 268, 0.5f); properties01_ukazane = false; }
+        if (cislo_properties == 1 && properties01_ukazane == false) { LeanTween.moveX(properties01.GetComponent<RectTransform>(), 268, 0.5f); properties01_ukazane = true; }
         if (cislo_properties == 0) { LeanTween.moveX(properties01.GetComponent<RectTransform>(), 391, 0.5f); properties01_ukazane = false; }
     }
 

@@ -202,6 +202,22 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AGroupFramedAfterATurnedObject_IsFramedUnturned()
+		{
+			Editor();
+			Frame("joint01", "joint02");
+			Click("Canvas/group_btn");
+			Press(1500, 900);
+			Press(960, 540);
+			Do("mouse 993 573 down", "mouse 960 740 drag", "mouse 960 740 up", "run 0.1");   // box01 turned 45°
+			Press(1500, 900);
+			Press(1162, 675);                                      // joint01 marks its group
+			Do("run 0.1");
+			Assert.Equal(0f, Z("obdlznik"));
+			Assert.Equal(0f, Z("obdlznik2"));
+		}
+
+		[Fact]
 		public void ANonRotatableObject_StaysUnrotatedWhenItsSelectionTurns()
 		{
 			Editor();
