@@ -1,4 +1,4 @@
-// The level editor's jobs (issue 9) played through the example's scene `editor` and loop, and the rules they rest on.
+// The level editor, played through the example's scene `editor` and loop, and the rules it rests on.
 // Screen pixels (camera at 0,0, size 8, 67.5 px a unit): box01 (960,540), hero (555,540), joint01 (1162,675),
 // joint02 (1162,405), text01 (757,742); nothing at (1500,900).
 using System.Linq;

@@ -1,4 +1,4 @@
-// The level objects and traps of issue 7, played through the example's level001 and loop, and the rules they rest on.
+// The level objects and traps, played through the example's level001 and loop, and the rules they rest on.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Lives that refill, ads and the premium purchase (issue 8), played through the example's scenes and loop.
+// Lives that refill, ads and the premium purchase, played through the example's scenes and loop.
 using System;
 using System.IO;
 using GoogleMobileAds.Api;

@@ -1,4 +1,4 @@
-// The menu's jobs (issue 4) played through the example's scene _menu and loop, and the rules they rest on.
+// The menu, played through the example's scene _menu and loop, and the rules it rests on.
 using System.Linq;
 using TMPro;
 using UnityEngine;
