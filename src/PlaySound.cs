@@ -9,16 +9,12 @@ public class PlaySound : MonoBehaviour
 {
     public void zahraj(string str){
         AudioSource audioSource = transform.Find(str).GetComponent<AudioSource>();
-        AudioSource source = new AudioSource();
-        source = audioSource;
-        source.Play();
+        audioSource.Play();
     }
 
     public void zastav(string str){
         AudioSource audioSource = transform.Find(str).GetComponent<AudioSource>();
-        AudioSource source = new AudioSource();
-        source = audioSource;
-        source.Stop();
+        audioSource.Stop();
     }
 
     /// <summary>
@@ -43,14 +39,11 @@ public class PlaySound : MonoBehaviour
 
     public void hlasitost(string str, float volume){
         AudioSource audioSource = transform.Find(str).GetComponent<AudioSource>();
-        AudioClip clip = audioSource.clip;
         audioSource.volume = volume;
     }
 
     public bool is_playing(string str){
         AudioSource audioSource = transform.Find(str).GetComponent<AudioSource>();
-        bool playin = audioSource.isPlaying;
-
-        return playin;
+        return audioSource.isPlaying;
     }
 }

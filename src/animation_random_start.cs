@@ -11,10 +11,7 @@ public class animation_random_start : MonoBehaviour
         float rr = anim.clip.length * Random.Range(0f, 1f);
         LeanTween.delayedCall(rr, () =>
         {
-            {
-                if (anim != null) anim.Play();
-
-            }
+            if (anim != null) anim.Play();
         });
     }
 

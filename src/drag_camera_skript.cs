@@ -360,7 +360,7 @@ public class drag_camera_skript : MonoBehaviour
             // panning starts.
             RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector3.forward * -100);
             if (hit.collider != null) { print("$$$$$$$$$$$$$$$$$$$$$$$: hit.collider.name:   " + hit.collider.name); }
-            if (hit.collider != null && hit.collider != null)
+            if (hit.collider != null)
             {
                 // Clicks on colliders whose names contain these substrings belong to menus or
                 // buttons. They set nedraguj_lebo_ikona, which blocks panning until odznac_vsetko
@@ -377,7 +377,7 @@ public class drag_camera_skript : MonoBehaviour
             }
             RaycastHit2D hit2 = Physics2D.Raycast(menu_camera.ScreenToWorldPoint(Input.mousePosition), Vector3.forward * -100);
             if (hit2.collider != null) { print("$$$$$$$$$$$$$$$$$$$$$$$: hit2.collider.name:   " + hit2.collider.name); }
-            if (hit2.collider != null && hit2.collider != null)
+            if (hit2.collider != null)
             {
                 if (hit2.collider.name.IndexOf("properties") > -1 || hit2.collider.name.IndexOf("save_menu") > -1 ||
                     hit2.collider.name.IndexOf("load_menu") > -1 || hit2.collider.name.IndexOf("zalozka") > -1 ||
@@ -694,9 +694,7 @@ public class drag_camera_skript : MonoBehaviour
             ob.GetComponent<vlastnosti_obj>().vars.group_number = 0;
             if (ob.GetComponent<group_skript>() != null)
             {
-                List<GameObject> listik_objektov = new List<GameObject>();
-
-                listik_objektov = ob.GetComponent<group_skript>().objekty;
+                List<GameObject> listik_objektov = ob.GetComponent<group_skript>().objekty;
                 // Every listed object has its group_skript destroyed. g_ob must not be null here,
                 // unlike in the marking loops, which do check for it.
                 foreach (GameObject g_ob in listik_objektov)

@@ -24,7 +24,7 @@ public class voda_skript : MonoBehaviour
 			if(collider.GetComponent<Buoyancy>()==null)
 			{
 	        
-			var nova=collider.gameObject.AddComponent (typeof(Buoyancy)) as Buoyancy;
+			collider.gameObject.AddComponent (typeof(Buoyancy));
 			
 			// A limb reaching the water turns these three named colliders back on, so those
 			// objects must exist in the scene.
