@@ -76,16 +76,16 @@ public class crepiny_skript : MonoBehaviour
 
     void zahraj()
     {
-        List<string> list1 = new List<string>();
+        List<string> zvuky = new List<string>();
         foreach (Transform child in transform.Find("gramec").transform)
         {
-            list1.Add(child.name);
+            zvuky.Add(child.name);
         }
 
-        // gramec needs at least one child, or list1[ki] fails.
-        int ki = _moje.random_range(0, list1.Count-1);
+        // gramec needs at least one child, or zvuky[ki] fails.
+        int ki = _moje.random_range(0, zvuky.Count-1);
 
-        ps.zahraj_shot(list1[ki]);
+        ps.zahraj_shot(zvuky[ki]);
     }
 
 }

@@ -91,9 +91,9 @@ public class rotate_object_skript : MonoBehaviour
         Vector3 mousePos = Camera.main.ScreenToWorldPoint(curScreenPoint) + offset;
         float angle = Mathf.Atan2(mousePos.y - transform.parent.position.y, mousePos.x - transform.parent.position.x) * 180 / Mathf.PI;
         angle = angle + pov_uhol;
-        float num = 5;
+        float krok_uhla = 5;
         // Snaps to 5-degree steps, e.g. 37 becomes 35 and 38 becomes 40.
-        angle = Mathf.Round(angle / num) * num;
+        angle = Mathf.Round(angle / krok_uhla) * krok_uhla;
         transform.parent.parent.rotation = Quaternion.Euler(0, 0, angle);
         // The camera script is off for the drag and is turned back on in OnMouseUp.
         Camera.main.GetComponent<drag_camera_skript>().enabled = false;
