@@ -283,7 +283,7 @@ public class _game : MonoBehaviour
 
     void animuj_zivoty_failed()
     {
-        LeanTween.scale(zivoty_txt.gameObject, Vector3.one * 0, 0.2f).setDelay(1).setLoopPingPong(1).setOnComplete(() =>
+        LeanTween.scale(zivoty_txt.gameObject, Vector3.zero, 0.2f).setDelay(1).setLoopPingPong(1).setOnComplete(() =>
         {
             zivoty_txt.text = "<sprite=3>" + _menu.zivoty;
             zivoty_txt.transform.Find("particles_zivoty_failed").GetComponent<ParticleSystem>().Play();
@@ -292,7 +292,7 @@ public class _game : MonoBehaviour
 
     public void animuj_zivoty_well_done()
     {
-        LeanTween.scale(zivoty_txt.gameObject, Vector3.one * 0, 0.2f).setDelay(2).setLoopPingPong(1).setOnComplete(() =>
+        LeanTween.scale(zivoty_txt.gameObject, Vector3.zero, 0.2f).setDelay(2).setLoopPingPong(1).setOnComplete(() =>
         {
             zivoty_txt.text = "<sprite=3>" + _menu.zivoty;
 
